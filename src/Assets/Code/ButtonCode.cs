@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class ButtonCode : MonoBehaviour
+{
+	public virtual void Main(){
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class SelectMusic : MonoBehaviour {
+	
+	public int change;
+
+	public int limit;
+
+	private MusicCode m;
+
+	public void Start () {
+		m = GameObject.Find("Music").GetComponent<MusicCode>();
+	}
+
+	public void Update () {
+		if (m.musictype == limit) {
+			var tempColor = GetComponent<SpriteRenderer>().color;
+			tempColor.a = 0.25f;
+			GetComponent<SpriteRenderer>().color = tempColor;
+		}
+		else {
+			var tempColor1 = GetComponent<SpriteRenderer>().color;
+			tempColor1.a = 1;
+			GetComponent<SpriteRenderer>().color = tempColor1;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System;    
+using UnityEngine;
+
+[Serializable]
+public enum sides
+{
+	left,
+	right
+}

@@ -1,0 +1,29 @@
+public class MoveIf43 : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Vector2 position;
+	
+	public bool global;
+	
+	public virtual void Start()
+	{
+		if (!(((float)UnityEngine.Screen.width + 0) / ((float)UnityEngine.Screen.height + 0) >= 1.34f))
+		{
+			if (this.global)
+			{
+				this.transform.position = this.position;
+			}
+			else
+			{
+				this.transform.localPosition = this.position;
+			}
+		}
+	}
+	
+	public virtual void Update()
+	{
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ReferenceHolder : MonoBehaviour
+{
+    public GameObject undo;
+    public GameObject redo;
+    
+    public void Start ()
+    {
+    }
+    
+    public void Update ()
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DeathSoundCode : MonoBehaviour
+{
+
+	void Start ()
+	{
+		
+	
+
+	}
+
+	void Update ()
+	{
+		
+	}
+	
+
+	
+	
+	
+}

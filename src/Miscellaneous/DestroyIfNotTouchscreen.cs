@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyIfNotTouchscreen : MonoBehaviour
+{
+
+	void Start ()
+	{
+
+	}
+
+	void Update ()
+	{
+		
+	}
+	
+
+	
+	
+	
+}

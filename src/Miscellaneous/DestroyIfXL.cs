@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyIfXL : MonoBehaviour
+{
+
+	void Start ()
+	{
+	
+		if (Globals.xl)
+			Destroy (gameObject);
+
+	}
+
+	void Update ()
+	{
+		
+	}
+
+}

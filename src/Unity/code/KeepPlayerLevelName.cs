@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class KeepPlayerLevelName : MonoBehaviour {
+	public virtual void OnEnable () {
+	}
+	
+	public virtual void Update () {
+		((DynamicText)(((UnityEngine.Component)(this)).GetComponent(typeof(DynamicText)))).SetText(("Give '" + Globals.worldcode[0] + "' a rating!"));
+	}
+}

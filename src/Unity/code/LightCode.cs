@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class LightCode : MonoBehaviour {
+}
