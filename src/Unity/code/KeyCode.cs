@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 [System.Serializable]
-public class KeyCode : MonoBehaviour {
+public class KeyCodeBehaviour : MonoBehaviour {
 	public virtual void Start () {
 	}
 	
