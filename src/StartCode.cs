@@ -36,6 +36,7 @@ public class StartCode : MonoBehaviour
 			Globals.LoadLevelsComplete ();
 
 			Globals.LoadPPLevelsComplete ();
+			Globals.LoadXLLevelsComplete ();
 			Globals.LoadPlayerLevelsComplete ();
 
 			//tracking

@@ -19,6 +19,7 @@ public class LoadPlayerLevel : MonoBehaviour {
 	public virtual IEnumerator LoadLevel () {
 		guy.transform.position = Vector2.zero;
 		guy.transform.localScale = new Vector2 ( 1, 1 );
+		guy.SetActive ( true );
 		Globals.currentlevel = new Vector2 ( 10, 10 );
 		StartCoroutine ( loader.ChangeLevel ( new Vector2 ( 0, 0 ) ) );
 		Globals.firstroom = true;

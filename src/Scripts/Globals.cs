@@ -263,12 +263,20 @@ public class Globals : MonoBehaviour
 
 	public static bool PlayerLevelIsComplete (string levelname)
 	{
-		return true;
+		LoadPlayerLevelsComplete();
+		for (int i = 0; i<playerlevelscomplete.Length; i++){
+			if (levelname == playerlevelscomplete[i]) return true;
+		}
+		return false;
 	}
 
 	public static bool PPLevelIsComplete (string levelname)
 	{
-		return true;
+		LoadPPLevelsComplete();
+		for (int i = 0; i<pplevelscomplete.Length; i++){
+			if (levelname == pplevelscomplete[i]) return true;
+		}
+		return false;
 	}
 
 	public static void CompletePPLevel (string levelname)
@@ -296,7 +304,11 @@ public class Globals : MonoBehaviour
 
 	public static bool XLLevelIsComplete (string levelname)
 	{
-		return true;
+		LoadXLLevelsComplete();
+		for (int i = 0; i<xllevelscomplete.Length; i++){
+			if (levelname == xllevelscomplete[i]) return true;
+		}
+		return false;
 	}
 
 	public static void CompleteXLLevel (string levelname)

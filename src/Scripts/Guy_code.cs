@@ -107,7 +107,6 @@ public class GuyCode : MonoBehaviour
 		if (Globals.stopmoving) tarvel = 0;
 		else if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x > Camera.main.transform.position.x && Input.GetMouseButton(0)) tarvel = 3;
 		else if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x < Camera.main.transform.position.x && Input.GetMouseButton(0)) tarvel = -3;
-		else tarvel = 0;
 		
 		if (anim.GetBool("running") && !anim.GetBool("jumping"))
 		{

@@ -23,6 +23,7 @@ public class ClickToDeleteLevel : MonoBehaviour
 		for (int i = 0; i < index; i++) newuserlevels[i] = Globals.userlevels[i];
 		for (int i = index + 1; i < Globals.userlevels.Length; i++) newuserlevels[i - 1] = Globals.userlevels[i];
 		Globals.userlevels = newuserlevels;
+		Globals.SaveUserLevels();
 		Application.LoadLevel("LevelEditorMenu");
 		print("done");
 	}

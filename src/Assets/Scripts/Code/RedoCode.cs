@@ -186,6 +186,7 @@ public class RedoCode : MonoBehaviour
         GameObject newblock = Instantiate(block);
         newblock.name = reference;
         BlockCode script = newblock.GetComponent<BlockCode>();
+        script.placedbyundo = true;
         script.guide = false;
         script.original = false;
         script.dragging = false;
@@ -224,6 +225,7 @@ public class RedoCode : MonoBehaviour
         GameObject newblock = Instantiate(block);
         newblock.name = reference;
         BlockCode script = newblock.GetComponent<BlockCode>();
+        script.placedbyundo = true;
         script.guide = false;
         script.original = false;
         script.dragging = false;

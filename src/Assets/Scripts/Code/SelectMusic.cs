@@ -24,4 +24,9 @@ public class SelectMusic : MonoBehaviour {
 			GetComponent<SpriteRenderer>().color = tempColor1;
 		}
 	}
+
+	public void OnMouseDown () {
+		if (m.musictype != limit) m.musictype += change;
+		Globals.worldcode[1] = string.Empty + m.musictype;
+	}
 }

@@ -185,6 +185,7 @@ public class UndoCode : MonoBehaviour
 		((UnityEngine.Object) obj).name = reference;
 		
 		BlockCode bc = ((BlockCode)(obj.GetComponent(typeof(BlockCode))));
+		bc.placedbyundo = true;
 		
 		bc.guide = false;
 		bc.original = false;
@@ -230,6 +231,7 @@ public class UndoCode : MonoBehaviour
 		((UnityEngine.Object) obj).name = reference;
 		
 		BlockCode bc = ((BlockCode)(obj.GetComponent(typeof(BlockCode))));
+		bc.placedbyundo = true;
 		
 		bc.guide = false;
 		bc.original = false;

@@ -20,6 +20,7 @@ public class ClickToRenameLevel : MonoBehaviour
 		level = String.Empty;
 		for (int i=0;i<level2.Length;i++) level += level2[i] + "|";
 		Globals.userlevels[Globals.currentuserlevel] = level;
+		Globals.SaveUserLevels();
         Component[] components = levellist.GetComponentsInChildren(typeof(ClickToEditLevel));
         foreach (ClickToEditLevel ua in components) ua.nameset = false;
 	}
