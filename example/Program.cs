@@ -15,10 +15,10 @@ public static class Program
             Scenes.Load(scene);
         };
         Host.LoadScene("PreSplash");
-        for (int i = 0; i < 600 && Application.loadedLevelName != "Game"; i++) Host.Frame();
+        for (int i = 0; i < 600 && Application.loadedLevelName != "Game" && Application.loadedLevelName != "Menu"; i++) Host.Frame();
         if (Application.loadedLevelName != "Game")
         {
-            Console.WriteLine("progress is saved: the splash leads to " + Application.loadedLevelName);
+            Console.WriteLine("progress is saved: the splash loads " + Application.loadedLevelName);
             return;
         }
         Host.Frame(5);
