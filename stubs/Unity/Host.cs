@@ -338,7 +338,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour)
                 {
                     nc = (Component)Activator.CreateInstance(c.GetType(), true);
-                    foreach (FieldInfo f in Fields(c.GetType()).Where(Serialized)) f.SetValue(nc, CopyValue(f.GetValue(c)));
+                    foreach (FieldInfo f in Fields(c.GetType()).Where(Serialized)) f.SetValue(nc, CopyValue(f.GetValue(c)) ?? (f.FieldType == typeof(string) ? "" : null)); // Unity's copy never leaves a serialized string null
                     ((Behaviour)nc).enabled = ((Behaviour)c).enabled;
                 }
                 else nc = (Component)CloneMember.Invoke(c, null);
