@@ -63,6 +63,7 @@ public class ClickToNextLevel : MonoBehaviour
 	public virtual IEnumerator  SendVote (){
 		if (!Globals.PlayerLevelIsComplete(Globals.playerlevelid + "")) {
 	    	WWWForm vform = new WWWForm();
+	    	int votedlevelid = Globals.playerlevelid;
 
 			vform.AddField("LevelID",Globals.playerlevelid);
 	        vform.AddField("Rating",Globals.playerlevelrating);
@@ -75,7 +76,7 @@ public class ClickToNextLevel : MonoBehaviour
 	        print(vwww.text);
 	        Globals.playerleveldifficulty=0;
 	        Globals.playerlevelrating = 0;		
-			Globals.CompletePlayerLevel(Globals.playerlevelid + "");
+			Globals.CompletePlayerLevel(votedlevelid + "");
     	}
 	}
 	
