@@ -98,6 +98,7 @@ public class EditorTests : GameTest
         Arrow("downbutton", -10.5f, -7, new Vector2(0, 1));
         Scenes.Add<ClickToLoadRoom>("loadroom").levelchanger = right;
         Btn<ClickToCentre>("centre", -7, -6).changer = right;
+        Btn<ClickToBuildWalls>("walls", -5, -6).guideblock = guide;
         GameObject clear = Arrow("clear", -6, -6, Vector2.zero, Dialog("ClearDialog").transform).gameObject;
         clear.GetComponent<ClickToChangeLevel>().clickable = false;
         ClickToClear cc = clear.AddComponent<ClickToClear>();
@@ -429,9 +430,12 @@ public class EditorTests : GameTest
     }
 
     [Fact]
-    public void ArrowsStopAtTheEdgeCentreReturnsAndClearingSparesTheEntrance()
+    public void WallsButtonWallsTheRoomArrowsStopAtTheEdgeCentreReturnsAndClearSparesTheEntrance()
     {
         Editor(Room(cells: 1), Room(cells: 2), Room(cells: 3), Room(cells: 4), Room(cells: 5));
+        Click("walls");
+        Assert.Equal(91, Pieces().Count(b => b.type == 0));
+        Assert.NotNull(At(new Vector2(-8.64f, 5.12f)));
         for (int i = 0; i < 4; i++) Click("rightbutton");
         Assert.Equal(new Vector2(14, 10), Globals.currentlevel);
         Assert.NotNull(At(Cell(5)));
