@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : GameTest
+{
+    static GuyCode Play()
+    {
+        Globals.firstroom = true;
+        Host.LoadScene("Game");
+        Host.Frame(5);
+        return Find<GuyCode>("Guy");
+    }
+
+    static void Hold(KeyCode k, int frames)
+    {
+        Input.SetKey(k, true);
+        Host.Frame(frames);
+        Input.SetKey(k, false);
+    }
+
+    static float X(GuyCode g) => g.transform.position.x;
+
+    static GameObject Portal(Vector3 at)
+    {
+        GameObject p = null;
+        Build(() => (p = Scenes.Obj("Portal", null, typeof(PortalCode))).transform.position = at);
+        return p;
+    }
+
+    [Fact]
+    public void GuyWalksWithArrowKeysAndADAndWithTheMouse()
+    {
+        GuyCode guy = Play();
+        float x = X(guy);
+        Hold(KeyCode.RightArrow, 20);
+        Assert.True(X(guy) > x + 0.3f);
+        Assert.Equal(1, guy.transform.localScale.x);
+        x = X(guy);
+        Hold(KeyCode.A, 20);
+        Assert.True(X(guy) < x - 0.3f);
+        Assert.Equal(-1, guy.transform.localScale.x);
+        x = X(guy);
+        Input.mousePosition = new Vector3(Screen.width * 0.9f, Screen.height / 2);
+        Input.SetMouseButton(0, true);
+        Host.Frame(20);
+        Assert.True(X(guy) > x + 0.3f);
+        Assert.Equal(1, guy.transform.localScale.x);
+    }
+
+    [Fact]
+    public void GuyJumpsOffALedgeAwayFromGravityAndRPutsHimBack()
+    {
+        GuyCode guy = Play();
+        Rigidbody2D rb = guy.GetComponent<Rigidbody2D>();
+        Vector2 start = guy.transform.position;
+        Host.Frame();
+        Assert.False(guy.jumping);
+        Assert.Equal(0, rb.velocity.y);
+        guy.transform.position += new Vector3(0, 1, 0);
+        Host.Frame();
+        Assert.True(guy.jumping);
+        Assert.Equal(10, rb.velocity.y);
+        Hold(KeyCode.R, 1);
+        Host.Frame(3);
+        Assert.Equal(start, (Vector2)guy.transform.position);
+        Assert.False(guy.jumping);
+        Globals.gravity = -3;
+        Hold(KeyCode.D, 1);
+        Assert.Equal(-3, rb.gravityScale);
+        Assert.Equal(-1, guy.transform.localScale.x);
+        Assert.Equal(-10, rb.velocity.y);
+    }
+
+    [Fact]
+    public void RestartGoesToTheCheckpointAndAHeldRestartToTheRoomEntrance()
+    {
+        GuyCode guy = Play();
+        Vector2 entrance = guy.roomentrance, checkpoint = entrance + new Vector2(2, 0);
+        ClickToRestart button = null;
+        Build(() =>
+        {
+            button = Scenes.Panel("Restart").AddComponent<ClickToRestart>();
+            button.transform.position = new Vector2(0, 4);
+            Scenes.Box(button.gameObject, 1, 1);
+            button.guy = guy;
+            button.sr = button.GetComponent<SpriteRenderer>();
+            button.bar = guy.bar = Scenes.Obj("Bar");
+        });
+        void Check(Vector2 at, int calls)
+        {
+            Host.Frame(3);
+            Assert.Equal(at, (Vector2)guy.transform.position);
+            Assert.Equal(calls, Host.Calls.Count);
+            Assert.Equal(0, guy.bar.transform.localScale.x);
+            guy.startpos = checkpoint; // touched again
+        }
+        guy.startpos = checkpoint;
+        Hold(KeyCode.R, 10);
+        Check(checkpoint, 0);
+        Hold(KeyCode.R, 60);
+        Check(entrance, 1);
+        Assert.Equal("ExternalCall cmgGameEvent(replay, 1)", Host.Calls[0]);
+        Host.Click(button.gameObject);
+        Check(checkpoint, 1);
+        Input.SetMouseButton(0, true);
+        Host.Frame(60);
+        Input.SetMouseButton(0, false);
+        Check(entrance, 2);
+    }
+
+    [Fact]
+    public void FinishingACampaignLevelSavesItAndLeavesThroughTheMenuButton()
+    {
+        Globals.kongregate = true;
+        GuyCode guy = Play();
+        Build(() =>
+        {
+            ClickToMenu m = Scenes.Panel("M").AddComponent<ClickToMenu>();
+            m.guy = guy;
+            m.sr = m.GetComponent<SpriteRenderer>();
+            m.transition = Scenes.Transition("LevelSelect", false).gameObject;
+        });
+        Portal(guy.transform.position);
+        Host.Frame(6);
+        Assert.Equal("tutoriallevel", PlayerPrefs.GetString("levelscomplete"));
+        Assert.Contains("ExternalCall kongregate.stats.submit(LevelsComplete, 1)", Host.Calls);
+        for (int i = 0; i < 30 && Application.loadedLevelName == "Game"; i++) Host.Frame();
+        Assert.Equal("LevelSelect", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void PackAndXLProgressLoadedAtBootIsKeptWhenTheNextLevelIsFinished()
+    {
+        Globals.CompletePPLevel("p1");
+        Globals.CompleteXLLevel("x1");
+        Restart();
+        Host.LoadScene("Splash");
+        Host.Frame(180);
+        GuyCode guy = Play();
+        Portal(guy.transform.position);
+        Globals.pp = true;
+        Globals.leveltoload = "p2";
+        Host.Frame(6);
+        Globals.pp = false;
+        Globals.currentlyPlayingXL = true;
+        Globals.leveltoload = "x2";
+        Host.Frame();
+        Assert.Equal("p1|p2", PlayerPrefs.GetString("pplevelscomplete"));
+        Assert.Equal("x1|x2", PlayerPrefs.GetString("xllevelscomplete"));
+        Assert.Equal("", PlayerPrefs.GetString("levelscomplete"));
+    }
+
+    /// <summary>The level server: answers every request with one text (the next level once let go) and keeps what was asked.</summary>
+    sealed class Server : IDisposable
+    {
+        readonly HttpListener http = new HttpListener();
+        readonly string old = WWW.baseUrl;
+        public readonly List<string> got = new List<string>();
+        public readonly ManualResetEventSlim next = new ManualResetEventSlim();
+
+        public Server(string answer)
+        {
+            var t = new TcpListener(IPAddress.Loopback, 0);
+            t.Start();
+            WWW.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)t.LocalEndpoint).Port + "/";
+            t.Stop();
+            http.Prefixes.Add(WWW.baseUrl);
+            http.Start();
+            Task.Run(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext c = http.GetContext();
+                    string path = c.Request.Url.AbsolutePath;
+                    lock (got) got.Add(path + " " + new StreamReader(c.Request.InputStream).ReadToEnd());
+                    Task.Run(() =>
+                    {
+                        if (path.Contains("next")) next.Wait();
+                        c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer));
+                        c.Response.Close();
+                    });
+                }
+            });
+        }
+
+        public void Dispose()
+        {
+            WWW.baseUrl = old;
+            next.Set();
+            http.Close();
+        }
+    }
+
+    [Fact]
+    public void NextLevelAfterAPlayerLevelVotesRecordsItAndBringsTheGuyBack()
+    {
+        string level = ((TextAsset)Resources.Load("Levels/tutoriallevel")).text;
+        using var server = new Server("bob≤" + level + "≤4≤1≤2≤77≤5");
+        Globals.worldcode = level.Split('|');
+        Globals.firstroom = true;
+        Globals.playerlevelid = 5;
+        Globals.playerlevelrating = 4;
+        Globals.playerleveldifficulty = 2;
+        Globals.plsort = "recent";
+        Host.LoadScene("PlayerLevel");
+        GameObject buttons = null;
+        ClickToNextLevel next = null;
+        Build(() =>
+        {
+            Scenes.Room();
+            GuyCode guy = Scenes.Guy(Scenes.BlockPrefab());
+            LoadPlayerLevel loader = Scenes.Add<LoadPlayerLevel>("Loader");
+            loader.loader = guy.GetComponent<ClickToChangeLevel>();
+            loader.guy = guy.gameObject;
+            buttons = Scenes.Obj("Buttons", Scenes.Obj("FinishSplash").transform);
+            buttons.SetActive(false);
+            next = Scenes.Add<ClickToNextLevel>("Next", buttons.transform);
+            Scenes.Box(next.gameObject, 1, 1);
+            next.loader = loader;
+            next.splash = buttons;
+            next.nameintro = Scenes.Add<PlayerLevelNameIntro>("Intro");
+            next.nameintro.enabled = false;
+        });
+        Host.Frame(5);
+        GameObject g = GameObject.Find("Guy");
+        GameObject portal = Portal(g.transform.position);
+        Host.Frame(6);
+        UnityEngine.Object.Destroy(portal);
+        Assert.True(buttons.activeSelf);
+        Assert.False(g.activeSelf);
+        void Until(Func<bool> done)
+        {
+            for (var t = Stopwatch.StartNew(); !done() && t.ElapsedMilliseconds < 20000; Thread.Sleep(5)) Host.Frame();
+        }
+        Host.Click(next.gameObject);
+        Until(() => PlayerPrefs.GetString("playerlevelscomplete") != "");
+        server.next.Set();
+        Until(() => Globals.playerlevelid == 77);
+        lock (server.got) Assert.Contains("/jrlevelvote.asp LevelID=5&Rating=4&Difficulty=2", server.got);
+        Assert.Equal("5", PlayerPrefs.GetString("playerlevelscomplete"));
+        Assert.Equal(77, Globals.playerlevelid);
+        Assert.True(g.activeSelf);
+        Assert.False(buttons.activeSelf);
+    }
+}
