@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -153,17 +159,55 @@ public class PlayerTests : GameTest
         Assert.Equal("", PlayerPrefs.GetString("levelscomplete"));
     }
 
+    /// <summary>The level server: answers every request with one text (the next level once let go) and keeps what was asked.</summary>
+    sealed class Server : IDisposable
+    {
+        readonly HttpListener http = new HttpListener();
+        readonly string old = WWW.baseUrl;
+        public readonly List<string> got = new List<string>();
+        public readonly ManualResetEventSlim next = new ManualResetEventSlim();
+
+        public Server(string answer)
+        {
+            var t = new TcpListener(IPAddress.Loopback, 0);
+            t.Start();
+            WWW.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)t.LocalEndpoint).Port + "/";
+            t.Stop();
+            http.Prefixes.Add(WWW.baseUrl);
+            http.Start();
+            Task.Run(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext c = http.GetContext();
+                    string path = c.Request.Url.AbsolutePath;
+                    lock (got) got.Add(path + " " + new StreamReader(c.Request.InputStream).ReadToEnd());
+                    Task.Run(() =>
+                    {
+                        if (path.Contains("next")) next.Wait();
+                        c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer));
+                        c.Response.Close();
+                    });
+                }
+            });
+        }
+
+        public void Dispose()
+        {
+            WWW.baseUrl = old;
+            next.Set();
+            http.Close();
+        }
+    }
+
     [Fact]
     public void NextLevelAfterAPlayerLevelVotesRecordsItAndBringsTheGuyBack()
     {
         string level = ((TextAsset)Resources.Load("Levels/tutoriallevel")).text;
-        using var server = new LevelServer().Start();
-        WWW.baseUrl = server.Url;
-        int other = server.Add(new Level { Creator = "bob", Data = level }), played = server.Add(new Level { Creator = "bob", Data = level });
+        using var server = new Server("bob≤" + level + "≤4≤1≤2≤77≤5");
         Globals.worldcode = level.Split('|');
         Globals.firstroom = true;
-        Globals.playerlevelid = played;
-        Globals.plid = played + "";
+        Globals.playerlevelid = 5;
         Globals.playerlevelrating = 4;
         Globals.playerleveldifficulty = 2;
         Globals.plsort = "recent";
@@ -198,9 +242,12 @@ public class PlayerTests : GameTest
             for (var t = Stopwatch.StartNew(); !done() && t.ElapsedMilliseconds < 20000; Thread.Sleep(5)) Host.Frame();
         }
         Host.Click(next.gameObject);
-        Until(() => PlayerPrefs.GetString("playerlevelscomplete") != "" && Globals.playerlevelid == other);
-        Assert.Equal((4.0, 1), (server.Levels[played].Rating, server.Levels[played].Votes));
-        Assert.Equal(played + "", PlayerPrefs.GetString("playerlevelscomplete"));
+        Until(() => PlayerPrefs.GetString("playerlevelscomplete") != "");
+        server.next.Set();
+        Until(() => Globals.playerlevelid == 77);
+        lock (server.got) Assert.Contains("/jrlevelvote.asp LevelID=5&Rating=4&Difficulty=2", server.got);
+        Assert.Equal("5", PlayerPrefs.GetString("playerlevelscomplete"));
+        Assert.Equal(77, Globals.playerlevelid);
         Assert.True(g.activeSelf);
         Assert.False(buttons.activeSelf);
     }
