@@ -18,7 +18,7 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public bool enabled = true;
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         public Sprite sprite;
     }
 
@@ -93,7 +93,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         public Vector2 offset;
         internal (Vector2 min, Vector2 max) Box()
         {
@@ -205,7 +205,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float pitch = 1, volume = 1;
         public int playCount;
-        public bool isPlaying => playCount > 0;
         public void Play() => playCount++;
         public void Stop() => playCount = 0;
     }

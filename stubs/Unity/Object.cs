@@ -158,7 +158,6 @@ namespace UnityEngine
         internal bool awoken, started;
         public static void print(object message) => Debug.Log(message);
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class Transform : Component, IEnumerable

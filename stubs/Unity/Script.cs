@@ -36,8 +36,6 @@ namespace UnityScript.Lang
         public void Add(object o) => List.Add(o);
         public int Push(object o) { List.Add(o); return Count; }
         public object Pop() { object o = List[Count - 1]; RemoveAt(Count - 1); return o; }
-        public object Shift() { object o = List[0]; RemoveAt(0); return o; }
-        public void Remove(object o) => List.Remove(o);
     }
 
     public static class UnityRuntimeServices
