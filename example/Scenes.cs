@@ -27,6 +27,7 @@ public static class Scenes
     {
         Camera c = Add<Camera>("Main Camera");
         c.tag = "MainCamera";
+        c.orthographicSize = 5.4f;
         c.transform.position = new Vector3(0, 0, -10);
         return c;
     }
@@ -61,7 +62,7 @@ public static class Scenes
         GameObject block = Host.Prefab(new GameObject("Block"));
         Box(block, 0.64f, 0.64f);
         GameObject inner = Obj("inner", block.transform);
-        for (int type = 0; type < 38; type++)
+        for (int type = 0; type < 45; type++)
         {
             GameObject piece = Obj("type" + type, inner.transform, typeof(SpriteRenderer));
             piece.SetActive(type == 1);
@@ -110,11 +111,12 @@ public static class Scenes
         GuyCode guy = g.AddComponent<GuyCode>();
         guy.graphics = Obj("graphics", g.transform, typeof(Animator), typeof(SpriteRenderer));
         guy.walksound = guy.graphics.AddComponent<AudioSource>();
+        guy.editormode = true; // changes room at the screen's edges
         ClickToChangeLevel loader = g.AddComponent<ClickToChangeLevel>();
         loader.maingame = true;
         loader.clickable = false;
         loader.block = block;
-        loader.redblock = loader.boundaryblock = Host.Prefab(Obj("Boundary", null, typeof(SpriteRenderer)));
+        loader.redblock = loader.boundaryblock = Host.Prefab(Obj("Boundary", null, typeof(SpriteRenderer), typeof(BoundaryBlockCode)));
         loader.spacerblock = Host.Prefab(Obj("Spacer", null, typeof(SpacerBlockCode)));
         return guy;
     }

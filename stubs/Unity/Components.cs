@@ -10,8 +10,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public Rect rect;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
 
     public class SpriteRenderer : Component
@@ -22,7 +21,7 @@ namespace UnityEngine
         public Sprite sprite;
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture2D : Object
     {
@@ -206,7 +205,6 @@ namespace UnityEngine
         public float pitch = 1, volume = 1;
         public int playCount;
         public void Play() => playCount++;
-        public void Stop() => playCount = 0;
     }
 
     public static class AudioListener

@@ -48,7 +48,6 @@ namespace UnityEngine
         public static float deltaTime => 1f / 60;
         public static float fixedDeltaTime => 1f / 60;
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     public static class Debug
@@ -64,22 +63,16 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         internal static Camera mainCamera;
-        public float orthographicSize = 5.4f;
-        /// <summary>The camera tagged MainCamera (the host's), else the first camera.</summary>
+        public float orthographicSize = 5;
+        /// <summary>The active camera tagged MainCamera, or null.</summary>
         public static Camera main
         {
             get
             {
                 if (mainCamera && mainCamera.gameObject.activeInHierarchy) return mainCamera;
-                Camera first = null;
                 foreach (GameObject g in Host.ActiveObjects())
-                {
-                    Camera c = g.GetComponent<Camera>();
-                    if (c == null) continue;
-                    if (g.tag == "MainCamera") return mainCamera = c;
-                    first ??= c;
-                }
-                return first;
+                    if (g.tag == "MainCamera" && g.GetComponent<Camera>() is Camera c) return mainCamera = c;
+                return null;
             }
         }
         float Scale => Screen.height / (2 * orthographicSize);

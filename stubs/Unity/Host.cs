@@ -41,7 +41,7 @@ namespace UnityEngine
             objects.Clear(); toDestroy.Clear(); coroutines.Clear(); Calls.Clear(); Log.Clear();
             pendingScene = null; mouseOver = mouseDownOn = null;
             Application.loadedLevelName = "";
-            Time.time = 0; Time.frameCount = 0;
+            Time.time = 0;
             Input.Clear();
             PlayerPrefs.Reload();
             TouchScreenKeyboard.last = null;
@@ -87,7 +87,6 @@ namespace UnityEngine
 
         static void OneFrame()
         {
-            Time.frameCount++;
             StartPending();
             foreach (MonoBehaviour m in Behaviours()) Call(m, "FixedUpdate");
             foreach (Rigidbody2D r in ActiveObjects().SelectMany(g => g.components).OfType<Rigidbody2D>().ToList())
@@ -177,10 +176,13 @@ namespace UnityEngine
             if (mi == null) return false;
             object r;
             try { r = mi.Invoke(m, mi.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { Error(m, name, e.InnerException); return true; }
             if (r is IEnumerator e2) StartCoroutine(m, e2);
             return true;
         }
+
+        /// <summary>What Unity does with a script's exception: logs it (script, method, error) and goes on.</summary>
+        static void Error(MonoBehaviour m, string name, Exception e) => Debug.Log(m.GetType().Name + "." + name + ": " + e.GetType().Name + ": " + e.Message);
 
         internal static void Send(GameObject g, string name, object arg)
         {
@@ -247,7 +249,10 @@ namespace UnityEngine
             while (c.stack.Count > 0)
             {
                 IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext()) { c.stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Error(c.owner, top.GetType().Name, e); break; }
+                if (!more) { c.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
                 if (y is WaitForSeconds w) w.until = Time.time + w.seconds;

@@ -29,7 +29,6 @@ namespace UnityEngine
         public override string ToString() => name;
 
         public static void Destroy(Object o) { if (o) Host.toDestroy.Add(o); }
-        public static void Destroy(Object o, float t) => Destroy(o);
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject g = o as GameObject ?? (o as Component)?.gameObject;
@@ -41,8 +40,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Host.Copy(original, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Host.Copy(original, position);
-        public static Object Instantiate(Object original) => Host.Copy(original, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Copy(original, position);
     }
 
     public sealed class GameObject : Object
@@ -53,7 +50,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
@@ -72,7 +68,6 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

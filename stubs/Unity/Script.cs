@@ -30,12 +30,10 @@ namespace UnityScript.Lang
     public class Array : CollectionBase
     {
         public Array() { }
-        public Array(params object[] items) { foreach (object o in items) List.Add(o); }
         public int length => Count;
         public object this[int index] { get => List[index]; set => List[index] = value; }
         public void Add(object o) => List.Add(o);
         public int Push(object o) { List.Add(o); return Count; }
-        public object Pop() { object o = List[Count - 1]; RemoveAt(Count - 1); return o; }
     }
 
     public static class UnityRuntimeServices

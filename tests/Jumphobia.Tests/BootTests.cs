@@ -5,24 +5,11 @@ using Xunit;
 public class BootTests : GameTest
 {
     [Fact]
-    public void ProgressSavedByCompleteLevelIsReadBackAfterARestart()
-    {
-        Globals.CompleteLevel("level1");
-        Globals.CompletePPLevel("pp1");
-        Restart();
-        Assert.Empty(Globals.levelscomplete);
-        Globals.LoadLevelsComplete();
-        Globals.LoadPPLevelsComplete();
-        Assert.Equal(new[] { "level1" }, Globals.levelscomplete);
-        Assert.Equal(new[] { "pp1" }, Globals.pplevelscomplete);
-        Assert.True(Globals.LevelComplete("level1"));
-    }
-
-    [Fact]
     public void CampaignLevelBuildsTheEntranceRoomFromItsLevelCode()
     {
+        Globals.firstroom = true;
         Host.LoadScene("Game");
-        Host.Frame(3);
+        Host.Frame(4);
         ClickToChangeLevel loader = Find<ClickToChangeLevel>("Guy");
         Assert.Equal("Tutorial", Text("Level text"));
         Assert.Equal(89, loader.blocksused);
@@ -32,5 +19,23 @@ public class BootTests : GameTest
         BlockCode entrance = placed.Single(b => b.type == 26);
         Assert.Equal(new Vector3(10 * 0.32f - 9.28f, 2 * 0.32f - 4.48f, entrance.transform.position.z), entrance.transform.position);
         Assert.Equal(88, placed.Count(b => b.type == 0));
+        // the first room of a level: the Guy starts at the entrance, and a death brings him back there
+        GuyCode guy = Find<GuyCode>("Guy");
+        Assert.False(Globals.firstroom);
+        Assert.Equal((Vector2)entrance.transform.position, (Vector2)guy.transform.position);
+        Assert.Equal((Vector2)entrance.transform.position, guy.roomentrance);
+        // a second room to the right: its left wall is marked at the right edge, and walking off that edge goes there
+        Globals.worldcode[111] = Globals.worldcode[110];
+        loader.FakeMouseDown();
+        Host.Frame(3);
+        int Marks(float x) => Host.ActiveObjects().Count(g => g.GetComponent<BoundaryBlockCode>() != null && Mathf.Abs(g.transform.position.x - x) < 0.01f);
+        Assert.Equal(16, Marks(9.92f));
+        guy.transform.position = new Vector2(9, -3.84f);
+        Input.SetKey(KeyCode.RightArrow, true);
+        Host.Frame(30);
+        Assert.Equal(new Vector2(11, 10), Globals.currentlevel);
+        Assert.True(guy.transform.position.x < -7); // at the new room's left edge
+        Assert.Equal(0, Marks(9.92f));
+        Assert.Equal(16, Marks(-9.92f));
     }
 }

@@ -198,10 +198,12 @@ public class EditorTests : GameTest
     public void NewLevelOpensInTheEditorAndIsKeptAcrossARestart()
     {
         Menu(Level("Old", Room(cells: 1)));
+        Host.Click(Buttons()[0].gameObject); // with a level selected, its panel reads the new slot before the editor loads
         Find<DynamicText>("NewName").SetText("Mine");
         Click("new", 60);
         Assert.Equal("LevelEditor", Application.loadedLevelName);
         Assert.Equal(1, Globals.currentuserlevel);
+        Assert.Equal("Mine", Globals.worldcode[0]);
         Assert.Single(Pieces(), b => b.type == 26);
         Restart();
         Globals.LoadUserLevels();
@@ -282,7 +284,7 @@ public class EditorTests : GameTest
             }
             Btn<SingletonEditorBlockCode>("single", 4, -6, Scenes.Obj("singlebg", null, typeof(SpriteRenderer)).transform).type = 24;
             shown = Object.Instantiate(Any("Block")).GetComponent<BlockCode>();
-            shown.original = true; shown.type = 36;
+            shown.original = true; shown.type = 43;
             shown.transform.position = new Vector3(8.96f, 4.8f);
             foreach (int a in new[] { 1, -1 })
             {
@@ -303,11 +305,11 @@ public class EditorTests : GameTest
         Click("single");
         Assert.Equal(-1, Globals.typeselected);
         Click("arrow1");
-        Assert.Equal(37, shown.type);
-        Assert.True(shown.inner.transform.GetChild(37).gameObject.activeSelf);
+        Assert.Equal(44, shown.type);
+        Assert.True(shown.inner.transform.GetChild(44).gameObject.activeSelf);
         Assert.False(Find<Collider2D>("arrow1").enabled);
         Click("arrow-1");
-        Assert.Equal(36, shown.type);
+        Assert.Equal(43, shown.type);
         Assert.True(Find<Collider2D>("arrow1").enabled);
     }
 
@@ -323,6 +325,9 @@ public class EditorTests : GameTest
         Drag(Cell(200), new Vector2(-9.92f, 0));
         Assert.Single(Pieces());
         Assert.False(Taken(Cell(200)));
+        Drag(b, new Vector2(b.x, -5.12f));
+        Assert.Empty(Pieces());
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 
     [Fact]

@@ -253,16 +253,6 @@ public class EditorToolsTests : GameTest
     }
 
     [Fact]
-    public void EntranceMovesTheGuyThereOnTheFirstRoomOfALevel()
-    {
-        Globals.firstroom = true;
-        Host.LoadScene("Game");
-        Host.Frame(4);
-        Assert.False(Globals.firstroom);
-        Assert.Equal(Entrance, Find<GuyCode>("Guy").roomentrance);
-    }
-
-    [Fact]
     public void FinalTestStartsAtTheEntranceAndItsPortalOffersToSubmit()
     {
         Editor();
@@ -361,8 +351,9 @@ public class EditorToolsTests : GameTest
         Globals.currentuserlevel = 1;
         Host.Frame();
         Assert.Equal(40, sr.sprite.texture.width);
-        Globals.currentuserlevel = 2;
-        Assert.Throws<FileNotFoundException>(() => Host.Frame());
+        Globals.currentuserlevel = 2; // no thumbnail yet: the error is logged and the frame goes on
+        Host.Frame();
+        Assert.Contains(Host.Log, l => l.StartsWith("LoadLevelImage.Update: FileNotFoundException"));
     }
 
     [Fact]

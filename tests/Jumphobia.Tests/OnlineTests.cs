@@ -121,7 +121,9 @@ public class OnlineTests : GameTest, IDisposable
         ClickToNextLevel next = Rig<ClickToNextLevel>("next", -4);
         next.loader = load;
         next.nameintro = intro;
-        next.splash.SetActive(true);
+        next.splash = next.transform.parent.gameObject; // the finish splash's buttons, shown by the portal
+        next.splash.transform.parent = Scenes.Obj("FinishSplash").transform;
+        next.splash.SetActive(false);
         ClickToSkip skip = Rig<ClickToSkip>("skip", 0);
         (skip.guy, skip.loader, skip.nameintro) = (guy, load, intro);
         Rig<ClickToPlayerLevelMenu>("menu", 4);
@@ -136,6 +138,18 @@ public class OnlineTests : GameTest, IDisposable
         Host.LoadScene("PlayerLevel");
         Until(() => server.Levels[b].Plays == 1);
         return (a, b);
+    }
+
+    /// <summary>The Guy walks into a portal: the level is finished and the splash with the Next button shows.</summary>
+    static GameObject Finish()
+    {
+        Until(() => !Globals.firstroom); // the Guy stands at the entrance
+        GameObject guy = GameObject.Find("Guy"), portal = null;
+        Build(() => (portal = Scenes.Obj("Portal", null, typeof(PortalCode))).transform.position = guy.transform.position);
+        Host.Frame(8);
+        UnityEngine.Object.Destroy(portal);
+        Assert.False(guy.activeSelf);
+        return guy;
     }
 
     void Rate()
@@ -257,31 +271,41 @@ public class OnlineTests : GameTest, IDisposable
     public void ClickingARowLoadsItsLevelAndThePlayIsCounted()
     {
         Globals.xl = false;
-        int t = Put("ann", "Tutorial", data: Tut("Tutorial"));
+        int t = Put("ann", "Tutorial", data: Tut("Tutorial").Replace("[0", "[m")); // an XL piece (type 44) beside the entrance
         Put("bob", "Locked", data: "Locked|r~j");
         PopulateListCode list = List();
         Until(() => Names() == "Locked,Tutorial");
         Host.Click(Rows()[0]);
         Assert.True(list.xlonly.activeSelf);
         Assert.False(GameObject.Find("loader").transform.GetChild(0).gameObject.activeSelf);
+        Globals.xl = true; // the XL pack opens levels that hold XL pieces
         Host.Click(Rows()[1]);
         Assert.Equal(("Tutorial", t, "ann", "0"), (Globals.worldcode[0], Globals.playerlevelid, Globals.plusername, Globals.plplays));
         Until(() => Application.loadedLevelName == "PlayerLevel" && server.Levels[t].Plays == 1 && Text("Level text") == "Tutorial");
+        Assert.Contains(Host.ActiveObjects(), g => g.GetComponent<BlockCode>() is BlockCode b && b.type == 44 && b.inner.transform.GetChild(44).gameObject.activeSelf);
     }
 
     [Fact]
     public void RatingThenNextLevelVotesAndPlaysTheNextUntilNoneIsLeft()
     {
         var (a, b) = PlayingNewest();
+        GameObject guy = Finish();
         Rate();
         Assert.Equal((4, 2), (Globals.playerlevelrating, Globals.playerleveldifficulty));
         Assert.Same(Find<StarCode>("rate4").onsprite, Find<SpriteRenderer>("rate4").sprite);
         Assert.Same(Find<StarCode>("rate5").offsprite, Find<SpriteRenderer>("rate5").sprite);
         ClickToNextLevel next = Find<ClickToNextLevel>("next");
-        Click(next);
+        // no frame runs until the vote is in: were the next level asked for at once, both answers would come in one frame
+        Input.mousePosition = Camera.main.WorldToScreenPoint(next.transform.position);
+        Input.SetMouseButton(0, true);
+        Host.Frame();
+        for (var sw = Stopwatch.StartNew(); server.Levels[b].Votes == 0 && sw.ElapsedMilliseconds < 10000; ) Thread.Sleep(1);
+        Thread.Sleep(100);
+        Input.SetMouseButton(0, false);
         Until(() => Globals.PlayerLevelIsComplete(b + "") && Globals.plid == a + "" && server.Levels[a].Plays == 1);
         Assert.Equal((4.0, 2.0, 1), (server.Levels[b].Rating, server.Levels[b].Difficulty, server.Levels[b].Votes));
-        Assert.Equal(("Alpha", false, false), (Globals.worldcode[0], next.splash.activeSelf, next.trans.activeSelf));
+        Assert.Equal(("Alpha", false, false, true), (Globals.worldcode[0], next.splash.activeSelf, next.trans.activeSelf, guy.activeSelf));
+        Finish();
         Rate();
         Click(next);
         Until(() => next.trans.activeSelf);

@@ -80,7 +80,8 @@ public class BlockCode : MonoBehaviour
     }
     public virtual void UpdateSpaceTaken (bool input)
     {
-        Globals.spacetaken[(int)(Mathf.Round((transform.position.x+9.28f)/0.32f)+Mathf.Round((transform.position.y+4.48f)/0.32f)*59)] = input;
+        float a = Mathf.Round((transform.position.x+9.28f)/0.32f)+Mathf.Round((transform.position.y+4.48f)/0.32f)*59;
+        if (a >= 0 && a < Globals.spacetaken.Length) Globals.spacetaken[(int)a] = input;
     }
     public virtual void ColourRed(Vector2 size, Vector2 dir)
     {

@@ -19,7 +19,7 @@ public class ClickToNextLevel : MonoBehaviour
 	
 	public virtual IEnumerator  OnMouseDown (){
 		if (Globals.playerleveldifficulty > 0 && Globals.playerlevelrating > 0){
-			StartCoroutine(SendVote());
+			yield return StartCoroutine(SendVote());
 	        Globals.gravity = 3;
 	        WWWForm form = new WWWForm();
 	        
@@ -63,7 +63,6 @@ public class ClickToNextLevel : MonoBehaviour
 	public virtual IEnumerator  SendVote (){
 		if (!Globals.PlayerLevelIsComplete(Globals.playerlevelid + "")) {
 	    	WWWForm vform = new WWWForm();
-	    	int votedlevelid = Globals.playerlevelid;
 
 			vform.AddField("LevelID",Globals.playerlevelid);
 	        vform.AddField("Rating",Globals.playerlevelrating);
@@ -76,7 +75,7 @@ public class ClickToNextLevel : MonoBehaviour
 	        print(vwww.text);
 	        Globals.playerleveldifficulty=0;
 	        Globals.playerlevelrating = 0;		
-			Globals.CompletePlayerLevel(votedlevelid + "");
+			Globals.CompletePlayerLevel(Globals.playerlevelid + "");
     	}
 	}
 	
