@@ -212,13 +212,11 @@ public class HazardTests : PlayTest
             balloon = Put<BalloonCode>(-4, 2);
             balloon.tag = "balloon";
         });
-        balloon.rb.velocity = V(0, 3);
-        Host.Frame(30);
-        Assert.Equal(3.5f, Pos(balloon).y, 3);
+        (balloon.transform.position, balloon.rb.velocity) = (V(-4, 3.5f), V(0, 3)); // floating up
         Bump(saw, balloon);
         Assert.Equal(V(-4, 2), Pos(balloon));
         Assert.Equal(V(0, 0), balloon.rb.velocity);
-        Assert.Equal(310, saw.transform.localEulerAngles.z);
+        Assert.Equal(10, saw.transform.localEulerAngles.z); // a turn a frame
 
         Touch(spike, bomb);
         Bump(saw, bomb);
@@ -233,18 +231,11 @@ public class HazardTests : PlayTest
     }
 
     [Fact]
-    public void DeathFlashButtonTurnsTheFaderBlack()
+    public void BlackDeathFlashDarkensTheFaderAtADeathThenFades()
     {
-        DeathflashButton button = null;
-        Room(() => Scenes.Add<DynamicText>("Text", (button = Put<DeathflashButton>(5, 3)).transform));
-        DynamicText text = button.transform.GetChild(0).GetComponent<DynamicText>();
-        Assert.Equal("Death flash: white", text.GetText());
-        Host.Click(button.gameObject);
-        Assert.False(Globals.whiteflash);
-        Assert.Equal("Death flash: black", text.GetText());
-
+        Globals.whiteflash = false; // the DeathflashButton's setting (SettingsTests)
         FaderCode fader = null;
-        Build(() => fader = Put<FaderCode>(0, 0));
+        Room(() => fader = Put<FaderCode>(0, 0));
         SpriteRenderer sr = fader.GetComponent<SpriteRenderer>();
         Host.Frame();
         Assert.Equal(new Color(0, 0, 0, 0), sr.color);

@@ -51,6 +51,7 @@ public class NavigationTests : UiTest
 	[Fact]
 	public void FirstBootGoesFromPreSplashToTheTutorial()
 	{
+		Globals.leveltoload = "level1"; // not its start value, so the boot's own choice shows
 		Host.LoadScene("PreSplash");
 		Host.Frame();
 		Assert.Equal("Splash", Application.loadedLevelName);
@@ -80,7 +81,6 @@ public class NavigationTests : UiTest
 		Assert.Equal(new[] { "mine", "yours" }, Globals.userlevels);
 		Assert.Equal(new[] { 5, 9 }, Globals.userlevelsids.Take(2));
 		Assert.True(Globals.is43);
-		Assert.Equal("tutoriallevel", Globals.leveltoload);
 	}
 
 	[Fact]

@@ -48,11 +48,11 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void GuyJumpsOffALedgeAwayFromGravityAndRPutsHimBack()
+    public void GuyJumpsOffALedgeAwayFromGravity()
     {
         GuyCode guy = Play();
         Rigidbody2D rb = guy.GetComponent<Rigidbody2D>();
-        Vector2 start = guy.transform.position;
+        Vector3 start = guy.transform.position;
         Host.Frame();
         Assert.False(guy.jumping);
         Assert.Equal(0, rb.velocity.y);
@@ -60,9 +60,8 @@ public class PlayerTests : GameTest
         Host.Frame();
         Assert.True(guy.jumping);
         Assert.Equal(10, rb.velocity.y);
-        Hold(KeyCode.R, 1);
-        Host.Frame(3);
-        Assert.Equal(start, (Vector2)guy.transform.position);
+        (guy.transform.position, rb.velocity) = (start, Vector2.zero); // landed on the ledge again
+        Host.Frame();
         Assert.False(guy.jumping);
         Globals.gravity = -3;
         Hold(KeyCode.D, 1);

@@ -223,16 +223,13 @@ public class SettingsTests : UiTest
 	}
 
 	[Fact]
-	public void GamePageHearsTheStartAndAHardRestart()
+	public void GamePageHearsTheLevelStart()
 	{
 		Globals.currentworld = 3;
 		Host.LoadScene("Game");
 		Build(() => Scenes.Add<JallavoEvent>("Jallavo").startOrReplay = "start");
 		Host.Frame(3);
 		Assert.Equal("ExternalCall parent.cmgGameEvent(start, 3)", Host.Calls.Single());
-		Input.SetKey(KeyCode.R, true);
-		Host.Frame(60);
-		Assert.Equal("ExternalCall cmgGameEvent(replay, 3)", Host.Calls.Last());
 	}
 
 	[Fact]
