@@ -43,10 +43,10 @@ public class PopulateListCode : MonoBehaviour
 
         prevsearch = Globals.previousSearchData.Split(new char[]{'|'});
         sorttype = prevsearch[0];
-        extras = prevsearch[1];
-        difficulty = int.Parse(prevsearch[2]);
-        offset = int.Parse(prevsearch[3]);
-        minrating = int.Parse(prevsearch[4]);
+        extras = string.Join("|", prevsearch, 1, prevsearch.Length - 4); // a search may hold '|' itself
+        difficulty = int.Parse(prevsearch[prevsearch.Length - 3]);
+        offset = int.Parse(prevsearch[prevsearch.Length - 2]);
+        minrating = int.Parse(prevsearch[prevsearch.Length - 1]);
     }
 
     public virtual void LoadOldPreviousSearch()
@@ -55,10 +55,10 @@ public class PopulateListCode : MonoBehaviour
 
         prevsearch = Globals.oldPreviousSearchData.Split(new char[]{'|'});
         sorttype = prevsearch[0];
-        extras = prevsearch[1];
-        difficulty = int.Parse(prevsearch[2]);
-        offset = int.Parse(prevsearch[3]);
-        minrating = int.Parse(prevsearch[4]);
+        extras = string.Join("|", prevsearch, 1, prevsearch.Length - 4);
+        difficulty = int.Parse(prevsearch[prevsearch.Length - 3]);
+        offset = int.Parse(prevsearch[prevsearch.Length - 2]);
+        minrating = int.Parse(prevsearch[prevsearch.Length - 1]);
     }
 
     public virtual void Start()

@@ -26,6 +26,7 @@ public class PressEnterToSearch : MonoBehaviour
         list.sorttype = "search";
         usname = ((DynamicText)GetComponent(typeof(DynamicText))).GetText();
         list.extras = usname;
+        list.offset = 0;
         StartCoroutine(list.RequestList());
         ((TextMeshPro)((PlayerLevelsTitle)FindObjectOfType(typeof(PlayerLevelsTitle))).GetComponent(typeof(TextMeshPro))).text = "Searching for \"" + usname + "\"";
     }

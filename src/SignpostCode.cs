@@ -113,7 +113,7 @@ public class SignpostCode : MonoBehaviour
 	{
 		if (!showing) {
 			if (!(Globals.testing || Globals.playing)) {
-				keyboard = TouchScreenKeyboard.Open(messageText.text);
+				keyboard = TouchScreenKeyboard.Open(message);
 			}
 			((Fly)transform.GetChild(0).GetComponent(typeof(Fly))).FlyIn();
 			showing = true;

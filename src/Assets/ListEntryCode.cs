@@ -44,12 +44,12 @@ public class ListEntryCode : MonoBehaviour {
 
 		plays = lplays;
 		lrating = rating;
-		ColourStar ( float.Parse ( rating ) );
+		ColourStar ( float.Parse ( rating, System.Globalization.CultureInfo.InvariantCulture ) );
 		leveldata = ldata;
 		nametext.text = name;
 		creatortext.text = creator;
 		username = creator;
-		var trating = float.Parse ( rating );
+		var trating = float.Parse ( rating, System.Globalization.CultureInfo.InvariantCulture );
 		trating = Mathf.Round ( trating * 100 ) / 100;
 		string ratest = trating + string.Empty;
 		if ( ratest.Length == 1 )
@@ -58,7 +58,7 @@ public class ListEntryCode : MonoBehaviour {
 			ratest += "0";
 		ratingtext.text = ratest;
 		votestext.text = votes + " votes";
-		var diff = float.Parse ( difficulty );
+		var diff = float.Parse ( difficulty, System.Globalization.CultureInfo.InvariantCulture );
 		difficultytext.text = diff <= 4 ? (
 				diff <= 3 ? (
 					diff <= 2 ? (
@@ -75,6 +75,8 @@ public class ListEntryCode : MonoBehaviour {
 		var completion = Mathf.Round ( ( float.Parse ( votes ) / float.Parse ( lplays ) ) * 100 );
 		if ( completion > 100 )
 			completion = 100;
+		if ( float.IsNaN ( completion ) )
+			completion = 0;
 
 		if ( completion == 0 )
 			difficultytext.text = "?";

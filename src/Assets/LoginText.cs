@@ -24,7 +24,7 @@ public class LoginText : MonoBehaviour {
 			foreach ( char c in Input.inputString ) {
 				int ascii = c;
 				if ( c == "\b" [0] ) {
-					if ( dt.GetText ().Length != 0 )
+					if ( text.Length != 0 )
 						text = text.Substring ( 0, text.Length - 1 );
 				}
 				else if ( ( ascii >= 32 ) && ( ascii <= 0x7a ) && ( text.Length < 20 ) ) {

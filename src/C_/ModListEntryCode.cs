@@ -35,7 +35,7 @@ public class ModListEntryCode : UnityEngine.MonoBehaviour
 		this.nametext.SetText(name);
 		this.creatortext.SetText(creator);
 		this.username = creator;
-		float a = System.Single.Parse(rating);
+		float a = System.Single.Parse(rating, System.Globalization.CultureInfo.InvariantCulture);
 		a = UnityEngine.Mathf.Round(a * 100) / 100;
 		string b = ( a + System.String.Empty );
 		if (b.Length == 1)
@@ -48,7 +48,7 @@ public class ModListEntryCode : UnityEngine.MonoBehaviour
 		}
 		this.ratingtext.SetText(b);
 		this.votestext.SetText(( votes + " votes" ));
-		float c = System.Single.Parse(difficulty);
+		float c = System.Single.Parse(difficulty, System.Globalization.CultureInfo.InvariantCulture);
 		this.difficultytext.SetText(c <= 4 ? (c <= 3 ? (c <= 2 ? (c <= 1 ? "basic" : "easy") : "medium") : "hard") : "expert");
 		this.id = System.Int32.Parse(levelid);
 	}
@@ -72,7 +72,7 @@ public class ModListEntryCode : UnityEngine.MonoBehaviour
 		}
 		UnityEngine.WWWForm form = new UnityEngine.WWWForm();
 		form.AddField("id", this.id);
-		string url = "http://www.levelserver.example/jrdeletelevel.asp";
+		string url = "https://www.levelserver.example/jrdeletelevel.asp";
 		UnityEngine.WWW www = new UnityEngine.WWW(url, form);
 		yield return www;
 		UnityEngine.MonoBehaviour.print(www.text);

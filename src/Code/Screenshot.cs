@@ -38,9 +38,9 @@ public class Screenshot : MonoBehaviour {
 		// Read screen contents into the texture
 		texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		texture.Apply();
+		if (s) Destroy(s.texture); // the last screenshot's texture; this one is shown now
 		s = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f,0.5f));
 		GetComponent<SpriteRenderer>().sprite = s;
-		Destroy(texture);
 		
 		float temp;
 		temp = 1080f / Screen.height * (Camera.main.orthographicSize / 5.4f);

@@ -79,7 +79,7 @@ public class ClickToSkip : MonoBehaviour
 		yield return www;
 		StartCoroutine (HideLoader ());
 		print (www.text);
-		if (www.text == "failure")
+		if (www.text == "failure" || www.text.Split ("≤" [0]).Length < 7)
 			transition.SetActive (true);
 		else {
 			string[] a = www.text.Split ("≤" [0]);

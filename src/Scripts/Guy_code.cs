@@ -212,7 +212,7 @@ public class GuyCode : MonoBehaviour
 		
 		if (rtimer > 0)
 		{
-			rtimer = (int)(rtimer + 2 * Time.deltaTime * 60);
+			rtimer = rtimer + 2 * Time.deltaTime * 60;
 			UpdateRestartBar();
 		}
 		
@@ -224,7 +224,7 @@ public class GuyCode : MonoBehaviour
 		}
 	}
 
-	int rtimer;
+	float rtimer;
 
 	public GameObject bar;
 
@@ -269,7 +269,7 @@ public class GuyCode : MonoBehaviour
 
 	public void ChangeRoom (Vector2 where, Vector2 newpos, float yspeed)
 	{
-		if (Globals.worldcode[(int)(Globals.currentlevel.x + where.x + (Globals.currentlevel.y + where.y) * 10)] + "" == string.Empty || roomchangestopper > 0)
+		if (Globals.currentlevel.x + where.x < 0 || Globals.currentlevel.y + where.y < 0 || Globals.worldcode[(int)(Globals.currentlevel.x + where.x + (Globals.currentlevel.y + where.y) * 10)] + "" == string.Empty || roomchangestopper > 0)
 		{
 			if (Globals.testing && roomchangestopper <= 0) stopper.Stop();
 			

@@ -45,7 +45,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => 1f / 60;
+        public static float deltaTime { get; set; } = 1f / 60;
         public static float fixedDeltaTime => 1f / 60;
         public static float time { get; internal set; }
     }

@@ -42,6 +42,7 @@ namespace UnityEngine
             pendingScene = null; mouseOver = mouseDownOn = null;
             Application.loadedLevelName = "";
             Time.time = 0;
+            Time.deltaTime = 1f / 60;
             Input.Clear();
             PlayerPrefs.Reload();
             TouchScreenKeyboard.last = null;

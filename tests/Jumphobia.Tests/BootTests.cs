@@ -28,6 +28,7 @@ public class BootTests : GameTest
         Globals.worldcode[111] = Globals.worldcode[110];
         loader.FakeMouseDown();
         Host.Frame(3);
+        Assert.True(Find<SpriteRenderer>("Screenshot").sprite.texture); // the old room's picture, fading
         int Marks(float x) => Host.ActiveObjects().Count(g => g.GetComponent<BoundaryBlockCode>() != null && Mathf.Abs(g.transform.position.x - x) < 0.01f);
         Assert.Equal(16, Marks(9.92f));
         guy.transform.position = new Vector2(9, -3.84f);
@@ -37,5 +38,20 @@ public class BootTests : GameTest
         Assert.True(guy.transform.position.x < -7); // at the new room's left edge
         Assert.Equal(0, Marks(9.92f));
         Assert.Equal(16, Marks(-9.92f));
+        // walls with open cells beside them at the room's bottom and top rows, then that room on row zero
+        char[] cells = new string('0', 1829).ToCharArray();
+        foreach (int c in new[] { 60, 1720, 1780, 1826, 1827 }) cells[c] = 'A';
+        Globals.worldcode[111] = Globals.worldcode[5] = "~" + new string(cells) + "~~A2A894";
+        loader.FakeMouseDown();
+        Host.Frame(3);
+        Assert.Equal(5, loader.blocksused);
+        Globals.currentlevel = new Vector2(5, 0);
+        loader.FakeMouseDown();
+        Host.Frame(3);
+        Assert.Equal(5, loader.blocksused);
+        guy.transform.position = new Vector2(0, 5.4f); // no room above: he stays in this one
+        Host.Frame(10);
+        Assert.Equal(new Vector2(5, 0), Globals.currentlevel);
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 }

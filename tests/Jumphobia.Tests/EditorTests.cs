@@ -327,6 +327,9 @@ public class EditorTests : GameTest
         Assert.False(Taken(Cell(200)));
         Drag(b, new Vector2(b.x, -5.12f));
         Assert.Empty(Pieces());
+        Click("undo"); // the piece dragged off comes back where the drag began
+        Assert.Equal(0, At(b).type);
+        Assert.True(Taken(b));
         Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 

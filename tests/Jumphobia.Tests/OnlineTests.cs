@@ -265,6 +265,16 @@ public class OnlineTests : GameTest, IDisposable
         Input.SetKey(KeyCode.Return, true);
         Until(() => Names() == "Red Castle");
         Assert.Equal("Searching for \"castle RED\"", title.text);
+        Input.SetKey(KeyCode.Return, false);
+        Host.Frame();
+        Find<DynamicText>("search").SetText("red|sea");
+        Input.SetKey(KeyCode.Return, true);
+        Until(() => Globals.previousSearchData.StartsWith("search|red|sea|"));
+        Host.LoadScene("PlayerLevels"); // the list opened again takes up the last search
+        list = List();
+        Host.Frame();
+        Assert.Equal(("search", "red|sea"), (list.sorttype, list.extras));
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 
     [Fact]
@@ -311,6 +321,11 @@ public class OnlineTests : GameTest, IDisposable
         Until(() => next.trans.activeSelf);
         Until(() => Globals.PlayerLevelIsComplete(a + ""));
         Assert.Equal(1, server.Levels[a].Votes);
+        next.trans.SetActive(false);
+        server.Dispose(); // no answer: back to the menu as when no level is left
+        Rate();
+        Click(next);
+        Until(() => next.trans.activeSelf);
     }
 
     [Fact]
@@ -401,6 +416,12 @@ public class OnlineTests : GameTest, IDisposable
         Click(overwrite);
         Until(() => overwrite.messagedialog.activeSelf);
         Assert.Equal((id, 1, Tut("Mine2")), (Globals.userlevelsids[0], server.Levels.Count, server.Levels[id].Data));
+        server.Dispose();
+        send.transform.parent.gameObject.SetActive(true);
+        send.messagedialog.SetActive(false);
+        Click(send);
+        Until(() => send.messagedialog.activeSelf);
+        Assert.Equal(("There was a problem\nconnecting to the server.\nplease try again", id), (send.message.GetText(), Globals.userlevelsids[0]));
     }
 
     [Fact]

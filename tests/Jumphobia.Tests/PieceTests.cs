@@ -140,7 +140,7 @@ public class PieceTests : PlayTest
         Room(() =>
         {
             up = Fan(0, -1, 0);
-            side = Fan(1, 0, 90);
+            side = Fan(1, 0, 89.99999f); // a quarter turn as the engine stores it
             wind = Scenes.Obj("wind", up.transform, typeof(SpriteRenderer), typeof(WindTriangleCode)).GetComponent<SpriteRenderer>();
             button = Put<FanButtonCode>(5, 0);
             button.on = new Sprite();

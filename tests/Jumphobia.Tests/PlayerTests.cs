@@ -105,6 +105,9 @@ public class PlayerTests : GameTest
         Host.Frame(60);
         Input.SetMouseButton(0, false);
         Check(entrance, 2);
+        Time.deltaTime = 1f / 144; // a fast screen: R is held for longer frames' worth
+        Hold(KeyCode.R, 130);
+        Check(entrance, 3);
     }
 
     [Fact]

@@ -111,7 +111,7 @@ public class ProgressTests : GameTest
         Click<ClickToDeleteLevel>(1);
         Assert.Equal(new[] { "one|a", "three|c" }, Globals.userlevels);
         Click<ClickToRenameLevel>(0);
-        Assert.Equal(new[] { "first|a|", "three|c" }, Globals.userlevels);
+        Assert.Equal(new[] { "first|a", "three|c" }, Globals.userlevels);
     }
 
     [Fact]

@@ -25,6 +25,7 @@ public class ClickForUserLevels : MonoBehaviour
 			list.sorttype = "username";
             var s = transform.GetChild(0).GetComponent<TextMeshPro>().text;
 			list.extras = s;
+			list.offset = 0;
 			( ((PlayerLevelsTitle)FindObjectOfType(typeof(PlayerLevelsTitle))).GetComponent<TextMeshPro>()).text = s + "'s levels";
 			list.RL();
 			( (SortBar)FindObjectOfType(typeof(SortBar)) ).ShowBackButton();

@@ -330,6 +330,7 @@ public class BlockCode : MonoBehaviour
                     }
                     if (!Input.GetMouseButton(0))
                     {
+                        bool dropped = dragging;
                         if (dragging)
                         {
                             dragging = false;
@@ -348,6 +349,7 @@ public class BlockCode : MonoBehaviour
                             else
                             {
                                 UpdateSpaceTaken(false);
+                                if (dropped) { undo.actions.Pop(); transform.position = startdragpos; AddPieceToUndoList(); } // undo puts it back where the drag began
                                 Destroy(gameObject);
                             }
                         }

@@ -19,7 +19,7 @@ public class GetMessage : MonoBehaviour
 		WWW www = new WWW(url);
 		yield return www;
 		print(www.text);
-		if (www.error == null)
+		if (www.error == null && www.text.IndexOf("|") > -1)
 		{
 			title.SetText(www.text.Split("|"[0])[0]);
 			message.SetText(Unescape(www.text.Split("|"[0])[1]));

@@ -15,7 +15,7 @@ public class FanCode : MonoBehaviour
 	public virtual void Start ()
 	{
 	    objectstoaffect = new UnityScript.Lang.Array ();
-		r = (int)transform.localEulerAngles.z;
+		r = (int)Mathf.Round(transform.localEulerAngles.z) % 360;
 		anim = (Animator)GetComponent (typeof(Animator));
         maxSpeed = 1;
 		slowSpeed = 0.01f + UnityEngine.Random.value * 0.005f;

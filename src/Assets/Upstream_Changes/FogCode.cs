@@ -5,8 +5,9 @@ public class FogCode : MonoBehaviour
 {
 	public virtual void Start ()
 	{
-        if(!Globals.highgraphics)
+        if(!Globals.highgraphics) {
 		Destroy(gameObject);
 		Destroy(gameObject);
+        }
 	}
 }

@@ -249,7 +249,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
 
         bool second = first;
 
-        if (i > 59 && !second)
+        if (i > 59 && !second && i - 2 - 59 >= 0 && i - 1 + 59 < level.Length)
         {
             first = FullBlock(level[i - 2 - 59]);
             if (!first)
@@ -273,7 +273,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
     public bool FullRight(string level, int i)
     {
         bool first = FullBlock(level[i + 1]);
-        if (!first)
+        if (!first && i + 2 < level.Length)
         {
             first = FullBlock(level[i + 2]);
         }
@@ -626,7 +626,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
         string blocksofimportance = null;
         int i = default;
 
-        levelvecstring = string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x + ((Globals.currentlevel.y - 1) * 10))];
+        levelvecstring = Globals.currentlevel.y < 1 ? string.Empty : string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x + ((Globals.currentlevel.y - 1) * 10))];
         if (levelvecstring.Length > 10)
         {
             parts = levelvecstring.Split("~"[0]);
@@ -665,7 +665,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
             }
         }
 
-        levelvecstring = string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x - 1 + ((Globals.currentlevel.y) * 10))];
+        levelvecstring = Globals.currentlevel.x < 1 ? string.Empty : string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x - 1 + ((Globals.currentlevel.y) * 10))];
         if (levelvecstring.Length > 10)
         {
             parts = levelvecstring.Split("~"[0]);
@@ -711,7 +711,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
         string blocksofimportance = null;
         int i = default;
 
-        levelvecstring = string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x + ((Globals.currentlevel.y - 1) * 10))];
+        levelvecstring = Globals.currentlevel.y < 1 ? string.Empty : string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x + ((Globals.currentlevel.y - 1) * 10))];
         if (levelvecstring.Length > 10)
         {
             parts = levelvecstring.Split("~"[0]);
@@ -750,7 +750,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
             }
         }
 
-        levelvecstring = string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x - 1 + ((Globals.currentlevel.y) * 10))];
+        levelvecstring = Globals.currentlevel.x < 1 ? string.Empty : string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x - 1 + ((Globals.currentlevel.y) * 10))];
         if (levelvecstring.Length > 10)
         {
             parts = levelvecstring.Split("~"[0]);
@@ -803,7 +803,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
             string blocksofimportance = null;
             int i = default;
 
-            levelvecstring = string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x + ((Globals.currentlevel.y - 1) * 10))];
+            levelvecstring = Globals.currentlevel.y < 1 ? string.Empty : string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x + ((Globals.currentlevel.y - 1) * 10))];
             if (levelvecstring.Length > 10)
             {
                 parts = levelvecstring.Split("~"[0]);
@@ -870,7 +870,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
                 }
             }
 
-            levelvecstring = string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x - 1 + ((Globals.currentlevel.y) * 10))];
+            levelvecstring = Globals.currentlevel.x < 1 ? string.Empty : string.Empty + Globals.worldcode[(int)(Globals.currentlevel.x - 1 + ((Globals.currentlevel.y) * 10))];
             if (levelvecstring.Length > 10)
             {
                 parts = levelvecstring.Split("~"[0]);

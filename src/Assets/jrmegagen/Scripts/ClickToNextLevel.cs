@@ -42,7 +42,7 @@ public class ClickToNextLevel : MonoBehaviour
 	        yield return www;      
 	        print(www.text);  
 	        
-	        if (www.text=="failure") trans.SetActive(true); else {
+	        if (www.text=="failure" || www.text.Split("≤"[0]).Length < 7) trans.SetActive(true); else {
 	            var t = www.text.Split("≤"[0]);
 	            Globals.plid = t[5];
 	            Globals.plrating = t[2];

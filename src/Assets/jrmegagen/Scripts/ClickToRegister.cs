@@ -41,7 +41,7 @@ public class ClickToRegister : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("username",username.text);
         form.AddField("password",password.text);
-        string url = "http://www.levelserver.example/jrusersubmit.asp";
+        string url = "https://www.levelserver.example/jrusersubmit.asp";
         WWW www = new WWW(url, form);
         yield return www;
        

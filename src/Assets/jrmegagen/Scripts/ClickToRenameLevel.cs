@@ -18,7 +18,7 @@ public class ClickToRenameLevel : MonoBehaviour
 		string[] level2 = level.Split("|"[0]);
 		level2[0] = entrytext.GetText();
 		level = String.Empty;
-		for (int i=0;i<level2.Length;i++) level += level2[i] + "|";
+		for (int i=0;i<level2.Length;i++) level += level2[i] + (i < level2.Length - 1 ? "|" : String.Empty);
 		Globals.userlevels[Globals.currentuserlevel] = level;
 		Globals.SaveUserLevels();
         Component[] components = levellist.GetComponentsInChildren(typeof(ClickToEditLevel));

@@ -35,12 +35,12 @@ public class ClickToSendSubmission : MonoBehaviour
         if (www.text=="exists") {
             overwriteDialog.SetActive(true);
             transform.parent.gameObject.SetActive(false);
-        } else if (www.text != "failure"){
+        } else if (int.TryParse(www.text, out int newid)){
             messagedialog.SetActive(true);
             message.SetText("Your level has been submitted.\nTo play it, click on 'player-made\nlevels' from the main menu");
             transform.parent.gameObject.SetActive(false);
-            Globals.userlevelsids[Globals.currentuserlevel] = int.Parse(www.text);
-        }
+            Globals.userlevelsids[Globals.currentuserlevel] = newid;
+        } else ShowErrorMessage("There was a problem\nconnecting to the server.\nplease try again");
      } else ShowErrorMessage("sorry, your level is too big to submit. The\nmax level size is 64kb. your level is " + Mathf.Round(Globals.userlevels[Globals.currentuserlevel].Length/1024) + "kb.\ndelete any empty rooms and try again");
     }
     
