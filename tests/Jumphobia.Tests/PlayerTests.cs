@@ -105,7 +105,7 @@ public class PlayerTests : GameTest
         Host.Frame(60);
         Input.SetMouseButton(0, false);
         Check(entrance, 2);
-        Time.deltaTime = 1f / 144; // a fast screen: R is held for longer frames' worth
+        Time.deltaTime = 1f / 144; // at 144 frames a second holding R still hard-restarts
         Hold(KeyCode.R, 130);
         Check(entrance, 3);
     }
