@@ -8,7 +8,7 @@ public class CameraZoomButton : MonoBehaviour
 	public UnityEngine.GameObject clearbutton;
 	
 	public virtual void Start(){
-		dt = ((GameObject)transform.GetChild(0).gameObject).GetComponent<DynamicText>();
+		dt = transform.GetChild(0).gameObject.GetComponent<DynamicText>();
 		
 		if((float)Screen.width / (float)Screen.height > 7f/4){
 			Globals.stillCamera = true;

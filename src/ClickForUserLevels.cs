@@ -9,7 +9,7 @@ public class ClickForUserLevels : MonoBehaviour
 	public PopulateListCode list;
 	
 	public virtual void Start(){
-		list = ((PopulateListCode)GameObject.Find("Main Camera").GetComponent<PopulateListCode>());
+		list = GameObject.Find("Main Camera").GetComponent<PopulateListCode>();
 	}
 	
 	public virtual void Update(){

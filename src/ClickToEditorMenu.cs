@@ -21,7 +21,7 @@ public class ClickToEditorMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		sscollider = (BoxCollider2D)((Collider2D)((Component)screenshot).gameObject.GetComponent(typeof(Collider2D)));
+		sscollider = (BoxCollider2D)screenshot.gameObject.GetComponent(typeof(Collider2D));
 		sscollider.enabled = false;
 	}
 

@@ -13,12 +13,12 @@ public class ClickToMenu : MonoBehaviour
 
 	public virtual void Start()
 	{
-		text = (DynamicText)((Component)transform.GetChild(0)).GetComponent(typeof(DynamicText));
+		text = (DynamicText)transform.GetChild(0).GetComponent(typeof(DynamicText));
 	}
 
 	public virtual void Update()
 	{
-		float dist = Mathf.Min(Vector2.Distance((Vector2)transform.position, (Vector2)((Component)guy).transform.position) / 2, 2);
+		float dist = Mathf.Min(Vector2.Distance((Vector2)transform.position, (Vector2)guy.transform.position) / 2, 2);
 		float newAlpha = dist / 6;
 		Color tmp;
 		tmp = sr.color;

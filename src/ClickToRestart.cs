@@ -22,7 +22,7 @@ public class ClickToRestart : MonoBehaviour
 		text.color.a = d;
 		if (Input.GetMouseButtonUp(0)) {
 			rtimer = 0;
-			var x = (rtimer+0)/100;
+			var x = rtimer/100;
 			var v = bar.transform.localScale;
 			v.x = x;
 			bar.transform.localScale = v;
@@ -30,7 +30,7 @@ public class ClickToRestart : MonoBehaviour
 		if (rtimer > 0) {
 			rtimer += 2*Time.deltaTime*60;
 			
-			var u = (rtimer+0)/100;
+			var u = rtimer/100;
 			var t = bar.transform.localScale;
 			t.x = u;
 			bar.transform.localScale = t;
@@ -38,7 +38,7 @@ public class ClickToRestart : MonoBehaviour
 		if (rtimer > 100) {
 			guy.HardRestart();
 			rtimer = 0;
-			var w = (rtimer+0)/100;
+			var w = rtimer/100;
 			var y = bar.transform.localScale;
 			y.x = w;
 			bar.transform.localScale = y;

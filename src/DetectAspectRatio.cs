@@ -6,7 +6,7 @@ public class DetectAspectRatio : MonoBehaviour
 
 	void Start ()
 	{
-		if ((((float)Screen.width + 0) / ((float)Screen.height + 0)) <= 1.51f) {
+		if (((float)Screen.width / (float)Screen.height) <= 1.51f) {
 		} else
 			Globals.stillCamera = true;
 

@@ -17,10 +17,10 @@ public class EditorLevelListCode : MonoBehaviour
             Destroy(transform.GetChild(i).gameObject);            
         }
         for(int i = 0; i < Globals.userlevels.Length; i++){
-            GameObject tempbutton = (GameObject)Instantiate(button);
+            GameObject tempbutton = Instantiate(button);
             ((ClickToEditLevel)tempbutton.GetComponent(typeof(ClickToEditLevel))).levelid = i;
             tempbutton.transform.parent = transform;
-            tempbutton.transform.localPosition = (Vector2) new Vector2 (0, i * -2.24f + 2.36f);
+            tempbutton.transform.localPosition = new Vector2 (0, i * -2.24f + 2.36f);
         }
     }
 

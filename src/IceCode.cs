@@ -31,7 +31,7 @@ public class IceCode : MonoBehaviour {
 		if (((!((Collider2D)(this.inner.GetComponent(typeof(Collider2D)))).enabled && Globals.saveblocks))) {
 			this.dontreset = true;
 		}
-		bool a = ((Vector2.Distance(((Vector2)(((UnityEngine.Component)(this.guy)).transform.position)), guy.roomentrance) < 0.1f));
+		bool a = ((Vector2.Distance(((Vector2)(this.guy.transform.position)), guy.roomentrance) < 0.1f));
 		if (Globals.reset) {
 			if ((a || !Globals.testing && !Globals.playing)) {
 				this.dontreset = false;

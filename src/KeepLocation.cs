@@ -30,9 +30,9 @@ public class KeepLocation : MonoBehaviour {
 			diry = string.Empty;
 		}
 		if ((y == string.Empty) && (x == string.Empty)) {
-			((DynamicText)(((UnityEngine.Component)(this)).GetComponent(typeof(DynamicText)))).SetText("entrance");
+			((DynamicText)(this.GetComponent(typeof(DynamicText)))).SetText("entrance");
 		} else {
-			((DynamicText)(((UnityEngine.Component)(this)).GetComponent(typeof(DynamicText)))).SetText(((((y + diry) + (((y != string.Empty) && (x != string.Empty)) ? ", " : string.Empty)) + x) + dir));
+			((DynamicText)(this.GetComponent(typeof(DynamicText)))).SetText(((((y + diry) + (((y != string.Empty) && (x != string.Empty)) ? ", " : string.Empty)) + x) + dir));
 		}
 	}
 }

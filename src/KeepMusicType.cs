@@ -9,6 +9,6 @@ public class KeepMusicType : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		((DynamicText)(((UnityEngine.Component)(this)).GetComponent(typeof(DynamicText)))).SetText(musictypes[((MusicCode)(GameObject.Find("Music").GetComponent(typeof(MusicCode)))).musictype]);
+		((DynamicText)(this.GetComponent(typeof(DynamicText)))).SetText(musictypes[((MusicCode)(GameObject.Find("Music").GetComponent(typeof(MusicCode)))).musictype]);
 	}
 }

@@ -7,6 +7,6 @@ public class KeepPlayerLevelName : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		((DynamicText)(((UnityEngine.Component)(this)).GetComponent(typeof(DynamicText)))).SetText(("Give '" + Globals.worldcode[0] + "' a rating!"));
+		((DynamicText)(this.GetComponent(typeof(DynamicText)))).SetText(("Give '" + Globals.worldcode[0] + "' a rating!"));
 	}
 }

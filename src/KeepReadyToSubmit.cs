@@ -7,6 +7,6 @@ public class KeepReadyToSubmit : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		((DynamicText)(((UnityEngine.Component)(this)).GetComponent(typeof(DynamicText)))).SetText((("congratulations! your level\n" + Globals.worldcode[0]) + " is ready to submit.\nsubmit now?"));
+		((DynamicText)(this.GetComponent(typeof(DynamicText)))).SetText((("congratulations! your level\n" + Globals.worldcode[0]) + " is ready to submit.\nsubmit now?"));
 	}
 }

@@ -8,7 +8,7 @@ public class KeyCountTextCode : MonoBehaviour {
 	public int i;
 	
 	public virtual void Start () {
-		this.dt = ((DynamicText)(((UnityEngine.Component)(this)).GetComponent(typeof(DynamicText))));
+		this.dt = ((DynamicText)(this.GetComponent(typeof(DynamicText))));
 		this.dt.color.a = 0;
 	}
 	

@@ -16,26 +16,26 @@ public class KeysCode : MonoBehaviour {
 	public virtual void Start () {
 		this.guy = ((GuyCode)(GameObject.Find("Guy").GetComponent(typeof(GuyCode))));
 		if (Globals.testing || Globals.playing) {
-			this.startpos = ((Vector2)(((UnityEngine.Component)(this)).transform.position));
+			this.startpos = ((Vector2)(this.transform.position));
 		}
 		this.sr = ((SpriteRenderer)(this.GetComponent(typeof(SpriteRenderer))));
 	}
 	
 	public virtual void Update () {
-		if (!(((UnityEngine.Component)(this)).transform.localPosition.y >= 99)) {
+		if (!(this.transform.localPosition.y >= 99)) {
 			if ((IsThisKeyCollected())) {
-				Vector3 tz = ((UnityEngine.Component)(this)).transform.localPosition;
+				Vector3 tz = this.transform.localPosition;
 				tz.y = 500;
-				((UnityEngine.Component)(this)).transform.localPosition = tz;
+				this.transform.localPosition = tz;
 			}
 		}
 		if ((this.currentlevel != Globals.currentlevel)) {
-			((UnityEngine.Component)(this)).transform.localPosition = (Vector2.zero);
+			this.transform.localPosition = (Vector2.zero);
 			this.currentlevel = Globals.currentlevel;
 			LevelConfirmKeys();
 			this.collect = false;
 		}
-		bool a = ((Vector2.Distance(((Vector2)(((UnityEngine.Component)(this.guy)).transform.position)), this.guy.roomentrance) < 0.1f));
+		bool a = ((Vector2.Distance(((Vector2)(this.guy.transform.position)), this.guy.roomentrance) < 0.1f));
 		if (Globals.reset) {
 			if ((a || !Globals.testing && !Globals.playing)) {
 				if (a) {
@@ -49,14 +49,14 @@ public class KeysCode : MonoBehaviour {
 		}
 		//Be sure to recover the start position at the start of every level, but only the start.
 		if (!Globals.reset && this.startpos.x == 999) {
-			this.startpos = ((Vector2)(((UnityEngine.Component)(this)).transform.position));
+			this.startpos = ((Vector2)(this.transform.position));
 		}
 		if (Globals.reset) {
 			this.sr.color = (new Color32(((byte)(206)), ((byte)(195)), ((byte)(51)), ((byte)(255))));
 			RemoveUnconfirmedKeys(false, false);
 			if (!(IsThisKeyCollected()) && this.startpos.x != 999) {
 				print(startpos.x);
-				((UnityEngine.Component)(this)).transform.localPosition = (Vector2.zero);
+				this.transform.localPosition = (Vector2.zero);
 				this.startpos.x = 999;
 				this.i = 0;
 				this.collect = false;
@@ -68,25 +68,25 @@ public class KeysCode : MonoBehaviour {
 		if (this.collect) {
 			this.i += 0.05f;
 			if ((this.i > 1)) {
-				if (!(((UnityEngine.Component)(this)).transform.position.y >= 100)) {
+				if (!(this.transform.position.y >= 100)) {
 					print("FAIL2");
-					Vector3 ty = ((UnityEngine.Component)(this)).transform.position;
+					Vector3 ty = this.transform.position;
 					ty.y = 500;
-					((UnityEngine.Component)(this)).transform.position = ty;
-					Vector3 tx = ((UnityEngine.Component)(this)).transform.position;
+					this.transform.position = ty;
+					Vector3 tx = this.transform.position;
 					tx.x = this.startpos.x;
-					((UnityEngine.Component)(this)).transform.position = tx;
+					this.transform.position = tx;
 				}
 			} else {
-				Vector3 tsy = ((UnityEngine.Component)(this)).transform.position;
+				Vector3 tsy = this.transform.position;
 				tsy.y = this.startpos.y;
-				((UnityEngine.Component)(this)).transform.position = tsy;
-				Vector3 tmx = ((UnityEngine.Component)(this)).transform.position;
+				this.transform.position = tsy;
+				Vector3 tmx = this.transform.position;
 				tmx.x = ((startpos.x) + (((keytarget.x) - (startpos.x)) * (this.i)));
-				((UnityEngine.Component)(this)).transform.position = tmx;
-				Vector3 tmy = ((UnityEngine.Component)(this)).transform.position;
-				tmy.y = ((startpos.y) + (((keytarget.y) - (startpos.y)) * (curve.Evaluate((float) (this.i)))));
-				((UnityEngine.Component)(this)).transform.position = tmy;
+				this.transform.position = tmx;
+				Vector3 tmy = this.transform.position;
+				tmy.y = ((startpos.y) + (((keytarget.y) - (startpos.y)) * (curve.Evaluate(this.i))));
+				this.transform.position = tmy;
 				Color cr = this.sr.color;
 				cr.r = (((206) + 49f * (this.i))) / 255;
 				this.sr.color = cr;
@@ -110,11 +110,11 @@ public class KeysCode : MonoBehaviour {
 	
 	public virtual void HitCode (Collider2D coll) {
 		//Only if not already collected and the guy is playing the level.
-		if (!this.collect && ((Behaviour)(this.guy)).enabled) {
+		if (!this.collect && this.guy.enabled) {
 			if (((coll.gameObject).tag == "bomb" || (coll.gameObject).tag == "guy" || (coll.gameObject).tag == "balloonproof")) {
 				CollectKey();
 				this.collect = true;
-				this.startpos = ((Vector2)(((UnityEngine.Component)(this)).transform.position));
+				this.startpos = ((Vector2)(this.transform.position));
 			}
 		}
 	}
@@ -122,8 +122,8 @@ public class KeysCode : MonoBehaviour {
 	public virtual void CollectKey () {
 		Globals.keys++;
 		Globals.unconfirmedkeys.Push((KeyID()));
-		((AudioSource)(((UnityEngine.Component)(this)).GetComponent(typeof(AudioSource)))).pitch = (0.8f + ((((float) ((float) (Globals.keys % 8))) + (float) (0)) / 20));
-		((AudioSource)(((UnityEngine.Component)(this)).GetComponent(typeof(AudioSource)))).Play();
+		((AudioSource)(this.GetComponent(typeof(AudioSource)))).pitch = (0.8f + (((float) (Globals.keys % 8)) / 20));
+		((AudioSource)(this.GetComponent(typeof(AudioSource)))).Play();
 	}
 	
 	public virtual void RoomConfirmKeys () {
@@ -155,7 +155,7 @@ public class KeysCode : MonoBehaviour {
 	}
 	
 	public virtual string KeyID () {
-		return (((((((("l" + Globals.currentlevel.x) + "|") + Globals.currentlevel.y) + "p") + ((((((UnityEngine.Component)(this)).transform.parent).transform.position.x) / 0.32f)) + "|") + ((((((UnityEngine.Component)(this)).transform.parent).transform.position.y) / 0.32f)))));
+		return (((((((("l" + Globals.currentlevel.x) + "|") + Globals.currentlevel.y) + "p") + ((((this.transform.parent).transform.position.x) / 0.32f)) + "|") + ((((this.transform.parent).transform.position.y) / 0.32f)))));
 	}
 	
 	public virtual bool IsThisKeyCollected () {

@@ -7,7 +7,7 @@ public class KongregateAPI : MonoBehaviour {
 	
 	public virtual void Start () {
 		DontDestroyOnLoad(this.gameObject);
-		Application.ExternalEval((("if(typeof(kongregateUnitySupport) != 'undefined'){" + " kongregateUnitySupport.initAPI('" + ((Object)(this.gameObject)).name) + "', 'OnKongregateAPILoaded');" + "};"));
+		Application.ExternalEval((("if(typeof(kongregateUnitySupport) != 'undefined'){" + " kongregateUnitySupport.initAPI('" + this.gameObject.name) + "', 'OnKongregateAPILoaded');" + "};"));
 	}
 	
 	public virtual void Update () {

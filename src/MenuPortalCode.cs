@@ -16,29 +16,29 @@ public class MenuPortalCode : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		guy = (UnityEngine.GameObject)UnityEngine.GameObject.Find("Guy");
+		guy = UnityEngine.GameObject.Find("Guy");
 		if (this.playerPack)
 		{
 			if (Globals.PPLevelIsComplete(this.levelName))
 			{
-				((UnityEngine.SpriteRenderer)((UnityEngine.GameObject)((UnityEngine.Component)this.transform.GetChild(2)).gameObject).GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
-				((UnityEngine.SpriteRenderer)((UnityEngine.GameObject)((UnityEngine.Component)this.transform.GetChild(3)).gameObject).GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
+				((UnityEngine.SpriteRenderer)this.transform.GetChild(2).gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
+				((UnityEngine.SpriteRenderer)this.transform.GetChild(3).gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
 			}
 		}
 		else if (this.xl)
 		{
 			if (Globals.XLLevelIsComplete(this.levelName))
 			{
-				((UnityEngine.SpriteRenderer)((UnityEngine.GameObject)((UnityEngine.Component)this.transform.GetChild(2)).gameObject).GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
-				((UnityEngine.SpriteRenderer)((UnityEngine.GameObject)((UnityEngine.Component)this.transform.GetChild(3)).gameObject).GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
+				((UnityEngine.SpriteRenderer)this.transform.GetChild(2).gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
+				((UnityEngine.SpriteRenderer)this.transform.GetChild(3).gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
 			}
 		}
 		else
 		{
 			if (Globals.LevelComplete(this.levelName))
 			{
-				((UnityEngine.SpriteRenderer)((UnityEngine.GameObject)((UnityEngine.Component)this.transform.GetChild(2)).gameObject).GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
-				((UnityEngine.SpriteRenderer)((UnityEngine.GameObject)((UnityEngine.Component)this.transform.GetChild(3)).gameObject).GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
+				((UnityEngine.SpriteRenderer)this.transform.GetChild(2).gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
+				((UnityEngine.SpriteRenderer)this.transform.GetChild(3).gameObject.GetComponent(typeof(UnityEngine.SpriteRenderer))).color = UnityEngine.Color.black;
 			}
 		}
 	}
@@ -51,7 +51,7 @@ public class MenuPortalCode : UnityEngine.MonoBehaviour
 			if (!this.grabbed)
 			{
 				this.grabbed = true;
-				((UnityEngine.AudioSource)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.AudioSource))).Play();
+				((UnityEngine.AudioSource)this.GetComponent(typeof(UnityEngine.AudioSource))).Play();
 			}
 			guy.transform.position = guy.transform.position + (this.transform.position - guy.transform.position) / 4;
 			guy.transform.localScale = guy.transform.localScale + (UnityEngine.Vector3)((UnityEngine.Vector2.zero - (UnityEngine.Vector2)guy.transform.localScale) / 4);

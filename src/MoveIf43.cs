@@ -6,7 +6,7 @@ public class MoveIf43 : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		if (!(((float)UnityEngine.Screen.width + 0) / ((float)UnityEngine.Screen.height + 0) >= 1.34f))
+		if (!((float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height >= 1.34f))
 		{
 			if (this.global)
 			{

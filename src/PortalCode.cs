@@ -64,7 +64,7 @@ public class PortalCode : MonoBehaviour
                             }
                             ((ClickToStopTest)GameObject.Find("StopTesting").GetComponent(typeof(ClickToStopTest))).Stop();
                         }
-                        if (Globals.playing && (bool)(Object)GameObject.Find("M"))
+                        if (Globals.playing && (bool)GameObject.Find("M"))
                         {
                             ((ClickToMenu)GameObject.Find("M").GetComponent(typeof(ClickToMenu))).Transition();
                         }

@@ -8,7 +8,7 @@ public class TooltipButton : MonoBehaviour
 	
 	public virtual void  Start ()
 	{
-		dt = ((DynamicText)(((Transform)transform.GetChild(0)).gameObject.GetComponent(typeof(DynamicText))));
+		dt = ((DynamicText)(transform.GetChild(0).gameObject.GetComponent(typeof(DynamicText))));
 	}
 	
 	public virtual void  Update ()
