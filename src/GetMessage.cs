@@ -37,15 +37,15 @@ public class GetMessage : MonoBehaviour
 
 	public virtual string Unescape(string text)
 	{
-		string[] array = text.Split("~"[0]);
-		string text2 = string.Empty;
-		int num = 0;
-		while (num < array.Length)
+		string[] lines = text.Split("~"[0]);
+		string result = string.Empty;
+		int i = 0;
+		while (i < lines.Length)
 		{
-			text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition(array[num], "\n"));
-			num++;
+			result = result + lines[i] + "\n";
+			i++;
 		}
-		return text2;
+		return result;
 	}
 
 	public virtual void Main()

@@ -21,10 +21,8 @@ public class KeepAlpha : MonoBehaviour {
 	
 	public virtual void LateUpdate () {
 		if (sign) {
-			float a;
 			Color kga = this.sr.color;
-			a = alpha;
-			kga.a = a;
+			kga.a = alpha;
 			this.sr.color = kga;
 		}
 	}

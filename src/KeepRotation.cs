@@ -9,10 +9,8 @@ public class KeepRotation : MonoBehaviour {
 	}
 	
 	public virtual void LateUpdate () {
-		float a;
 		Vector3 ta = transform.eulerAngles;
-		a = rotation;
-		ta.z = a;
+		ta.z = rotation;
 		transform.eulerAngles = ta;
 	}
 }

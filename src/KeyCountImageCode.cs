@@ -8,21 +8,17 @@ public class KeyCountImageCode : MonoBehaviour {
 	public int i;
 	
 	public virtual void Start () {
-		this.sr = ((SpriteRenderer)(((UnityEngine.Component)(this)).GetComponent(typeof(SpriteRenderer))));
-		float a;
+		this.sr = ((SpriteRenderer)(this.GetComponent(typeof(SpriteRenderer))));
 		Color kca = this.sr.color;
-		a = 0;
-		kca.a = a;
+		kca.a = 0;
 		this.sr.color = kca;
 	}
 	
 	public virtual void Update () {
 		if (!show) {
 			if (this.sr.color.a > 0) {
-				float a;
 				Color kca = this.sr.color;
-				a = this.sr.color.a - 0.1f;
-				kca.a = a;
+				kca.a = this.sr.color.a - 0.1f;
 				this.sr.color = kca;
 			}
 			if (Globals.keys > 0) {
@@ -33,10 +29,8 @@ public class KeyCountImageCode : MonoBehaviour {
 				this.show = true;
 			}
 		} else {
-			float a;
 			Color kca = this.sr.color;
-			a = 1;
-			kca.a = a;
+			kca.a = 1;
 			this.sr.color = kca;
 			if (Globals.keys < 1) {
 				this.show = false;

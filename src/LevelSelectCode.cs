@@ -13,10 +13,8 @@ public class LevelSelectCode : MonoBehaviour {
 	public virtual void Start () {
 		Globals.gravity = 3;
 		if ((LevelsComplete()).Length > 0) {
-			int i = 0;
-			string[] lci = LevelsComplete();
-			for (int j = (lci).Length; i < j; i++) {
-				print(lci[i]);
+			foreach (string s in LevelsComplete()) {
+				print(s);
 			}
 		}
 		this.level1.SetActive(false);

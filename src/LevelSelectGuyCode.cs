@@ -16,12 +16,10 @@ public class LevelSelectGuyCode : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		if (!(((UnityEngine.Component)(this)).transform.position.x <= 9.6f)) {
-			float x;
-			Vector3 t = ((UnityEngine.Component)(this)).transform.position;
-			x = -9.6f;
-			t.x = x;
-			((UnityEngine.Component)(this)).transform.position = t;
+		if (!(this.transform.position.x <= 9.6f)) {
+			Vector3 t = this.transform.position;
+			t.x = -9.6f;
+			this.transform.position = t;
 			if (currentlevel == 1) {
 				ChangeLevel(2);
 			}
@@ -29,12 +27,10 @@ public class LevelSelectGuyCode : MonoBehaviour {
 				ChangeLevel(3);
 			}
 		}
-		if (!(((UnityEngine.Component)(this)).transform.position.x >= -9.6f)) {
-			float x;
-			Vector3 t = ((UnityEngine.Component)(this)).transform.position;
-			x = 9.6f;
-			t.x = x;
-			((UnityEngine.Component)(this)).transform.position = t;
+		if (!(this.transform.position.x >= -9.6f)) {
+			Vector3 t = this.transform.position;
+			t.x = 9.6f;
+			this.transform.position = t;
 			if (currentlevel == 2) {
 				ChangeLevel(1);
 			}
@@ -42,20 +38,16 @@ public class LevelSelectGuyCode : MonoBehaviour {
 				ChangeLevel(4);
 			}
 		}
-		if (!(((UnityEngine.Component)(this)).transform.position.y >= -5.4f)) {
-			float y;
-			Vector3 t = ((UnityEngine.Component)(this)).transform.position;
-			y = 5.4f;
-			t.y = y;
-			((UnityEngine.Component)(this)).transform.position = t;
+		if (!(this.transform.position.y >= -5.4f)) {
+			Vector3 t = this.transform.position;
+			t.y = 5.4f;
+			this.transform.position = t;
 			ChangeLevel(3);
 		}
-		if (!(((UnityEngine.Component)(this)).transform.position.y <= 5.4f)) {
-			float y;
-			Vector3 t = ((UnityEngine.Component)(this)).transform.position;
-			y = -5.4f;
-			t.y = y;
-			((UnityEngine.Component)(this)).transform.position = t;
+		if (!(this.transform.position.y <= 5.4f)) {
+			Vector3 t = this.transform.position;
+			t.y = -5.4f;
+			this.transform.position = t;
 			ChangeLevel(2);
 		}
 	}

@@ -10,7 +10,6 @@ public class LoadLevel : MonoBehaviour {
 	public virtual void Start () {
 		var thelevel = Resources.Load ( "Levels/" + Globals.leveltoload ) as TextAsset;
 		level = thelevel.text;
-		level = level.ToString ();
 		print ( level );
 		Globals.worldcode = level.Split ( "|" [0] );
 		Globals.currentlevel = new Vector2 ( 10, 10 );

@@ -69,10 +69,8 @@ public class LoginText : MonoBehaviour {
 		else {
 			listen = true;
 			int i = 0;
-			LoginText[] texts = otherinputs;
-			int length = texts.Length;
-			while ( i < length )
-				texts[i++].listen = false;
+			while ( i < otherinputs.Length )
+				otherinputs[i++].listen = false;
 			keyboard = TouchScreenKeyboard.Open ( text, TouchScreenKeyboardType.Default );
 		}
 	}

@@ -19,9 +19,7 @@ public class MapCode : MonoBehaviour {
 	}
 
 	public virtual void UpdateMaps () {
-		var enumerator = maps.GetEnumerator ();
-		while ( enumerator.MoveNext () ) {
-			MiniMapCode map = (MiniMapCode) enumerator.Current;
+		foreach ( MiniMapCode map in maps ) {
 			map.UpdateMap ();
 		}
 	}

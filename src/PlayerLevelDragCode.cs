@@ -13,13 +13,9 @@ public class PlayerLevelDragCode : MonoBehaviour
     public virtual void Update()
     {
         Vector2 mousepos;
-        float newpos;
         Vector3 dragPosition;
-        float newpos2;
         Vector3 scrollPosition;
-        float newpos3;
         Vector3 maxPosition;
-        int newpos4;
         Vector3 minPosition;
         float newmax;
 
@@ -38,28 +34,24 @@ public class PlayerLevelDragCode : MonoBehaviour
         }
         if (dragging == true)
         {
-            newpos = mousepos.y + addition.y;
             dragPosition = transform.position;
-            dragPosition.y = newpos;
+            dragPosition.y = mousepos.y + addition.y;
             transform.position = dragPosition;
         }
-        newpos2 = transform.position.y - Input.GetAxis("Mouse ScrollWheel");
         scrollPosition = transform.position;
-        scrollPosition.y = newpos2;
+        scrollPosition.y = transform.position.y - Input.GetAxis("Mouse ScrollWheel");
         transform.position = scrollPosition;
         newmax = transform.childCount <= 10 ? 0 : -0.63f;
         if (transform.position.y > transform.childCount * 1.96f - 10.8f + 1.2f + 1.96f + newmax)
         {
-            newpos3 = transform.childCount * 1.96f - 10.8f + 1.2f + 1.96f + newmax;
             maxPosition = transform.position;
-            maxPosition.y = newpos3;
+            maxPosition.y = transform.childCount * 1.96f - 10.8f + 1.2f + 1.96f + newmax;
             transform.position = maxPosition;
         }
         if (transform.position.y < 0)
         {
-            newpos4 = 0;
             minPosition = transform.position;
-            minPosition.y = newpos4;
+            minPosition.y = 0;
             transform.position = minPosition;
         }
     }

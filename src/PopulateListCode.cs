@@ -76,10 +76,8 @@ public class PopulateListCode : MonoBehaviour
         else
         {
             Vector3 newPosition;
-            int newX;
-            newX = 0;
             newPosition = transform.position;
-            newPosition.x = newX;
+            newPosition.x = 0;
             transform.position = newPosition;
         }
     }
@@ -91,19 +89,14 @@ public class PopulateListCode : MonoBehaviour
 
     public virtual System.Collections.IEnumerator RequestList()
     {
-        IEnumerator iterator1;
-        UnityEngine.Transform child;
         WWWForm form;
         string url;
         WWW www;
 
         print("REQUESTING");
-        iterator1 = UnityRuntimeServices.GetEnumerator(scrollmenu.transform);
-        while (iterator1.MoveNext())
+        foreach (UnityEngine.Transform child in scrollmenu.transform)
         {
-            child = (UnityEngine.Transform) RuntimeServices.Coerce(iterator1.Current, typeof(UnityEngine.Transform));
             Object.Destroy(child.gameObject);
-            UnityRuntimeServices.Update(iterator1, child);
         }
         loading.SetActive(true);
         Globals.plsort = sorttype;
@@ -142,8 +135,6 @@ public class PopulateListCode : MonoBehaviour
     public virtual void PopulateList(string input)
     {
         float prevbuttonYPos;
-        Transform child;
-        IEnumerator iterator;
         int offsetvalue;
         GameObject prevbuttoninstance;
         int numberofentries;
@@ -155,25 +146,20 @@ public class PopulateListCode : MonoBehaviour
         loading.SetActive(false);
         print("trying to populate");
         Vector3 newPosition;
-        float offsetX;
 
-        offsetX = 0;
         newPosition = scrollmenu.transform.position;
-        newPosition.y = offsetX;
+        newPosition.y = 0;
         scrollmenu.transform.position = newPosition;
-        iterator = UnityRuntimeServices.GetEnumerator(scrollmenu.transform);
-        while (iterator.MoveNext())
+        foreach (Transform child in scrollmenu.transform)
         {
-            child = (UnityEngine.Transform) RuntimeServices.Coerce(iterator.Current, typeof(UnityEngine.Transform));
             Object.Destroy(child.gameObject);
-            UnityRuntimeServices.Update(iterator, child);
         }
         offsetvalue = -scrollmenu.transform.childCount;
         prevbuttonYPos = 0;
         if (offset > 0)
         {
             prevbuttonYPos = -0.63f;
-            prevbuttoninstance = (GameObject) Object.Instantiate(prevbutton);
+            prevbuttoninstance = Object.Instantiate(prevbutton);
             prevbuttoninstance.transform.parent = scrollmenu.transform;
             prevbuttoninstance.transform.localPosition = new Vector2(0, 1.52f);
         }
@@ -185,7 +171,7 @@ public class PopulateListCode : MonoBehaviour
             {
                 numberofentries += 1;
                 levelconts = levelcont.Split(new char[]{'≤'});
-                levelinstance = (GameObject) Object.Instantiate(listentry);
+                levelinstance = Object.Instantiate(listentry);
                 levelinstance.transform.parent = scrollmenu.transform;
                 levelinstance.transform.localPosition = new Vector2(0, (scrollmenu.transform.childCount + offsetvalue - 1) * -1.96f + 1.2f - prevbuttonYPos);
                 if (mod)
@@ -200,7 +186,7 @@ public class PopulateListCode : MonoBehaviour
         }
         if (numberofentries >= 10)
         {
-            nextbuttoninstance = (GameObject) Object.Instantiate(nextbutton);
+            nextbuttoninstance = Object.Instantiate(nextbutton);
             nextbuttoninstance.transform.parent = scrollmenu.transform;
             nextbuttoninstance.transform.localPosition = new Vector2(0, (scrollmenu.transform.childCount + offsetvalue - 1) * -1.96f + 1.2f + 0.315f - prevbuttonYPos);
         }

@@ -14,13 +14,11 @@ public class StartLevel : MonoBehaviour
 	{
 		DontDestroyOnLoad(gameObject);
 		sr = ((SpriteRenderer)(GetComponent(typeof(SpriteRenderer))));
-		text = ((DynamicText)(((Transform)transform.GetChild(0)).GetComponent(typeof(DynamicText))));
+		text = ((DynamicText)(transform.GetChild(0).GetComponent(typeof(DynamicText))));
 		
-		int tempRefparam = 0;
-		Color tempRefparam2 = sr.color;
-		tempRefparam2.a = tempRefparam;
-		Color tempRefparam3 = tempRefparam2;
-		sr.color = tempRefparam3;
+		Color tempColor = sr.color;
+		tempColor.a = 0;
+		sr.color = tempColor;
 		text.color.a = 0;
 	}
 	
@@ -30,18 +28,14 @@ public class StartLevel : MonoBehaviour
 			i += 0.05f;
 			
 			if (i < 1) {
-				float tempRefparam4 = i;
-				Color tempRefparam5 = sr.color;
-				tempRefparam5.a = tempRefparam4;
-				Color tempRefparam6 = tempRefparam5;
-				sr.color = tempRefparam6;
+				Color tempColor = sr.color;
+				tempColor.a = i;
+				sr.color = tempColor;
 				text.color.a = i;
 			} else {
-				int tempRefparam7 = 1;
-				Color tempRefparam8 = sr.color;
-				tempRefparam8.a = tempRefparam7;
-				Color tempRefparam9 = tempRefparam8;
-				sr.color = tempRefparam9;
+				Color tempColor = sr.color;
+				tempColor.a = 1;
+				sr.color = tempColor;
 				text.color.a = 1;
 				i = 1.2f;
 				changed = true;
@@ -55,11 +49,9 @@ public class StartLevel : MonoBehaviour
 			}
 			
 			if (i < 1) {
-				float tempRefparam10 = i;
-				Color tempRefparam11 = sr.color;
-				tempRefparam11.a = tempRefparam10;
-				Color tempRefparam12 = tempRefparam11;
-				sr.color = tempRefparam12;
+				Color tempColor = sr.color;
+				tempColor.a = i;
+				sr.color = tempColor;
 				text.color.a = i;
 			}
 		}

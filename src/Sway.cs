@@ -16,11 +16,9 @@ public class Sway : MonoBehaviour
 	{
 		i += speed;
 		
-		float tempRefparam = varience * Mathf.Sin(i);
-		Vector3 tempRefparam2 = transform.localEulerAngles;
-		tempRefparam2.z = tempRefparam;
-		Vector3 tempRefparam3 = tempRefparam2;
-		transform.localEulerAngles = tempRefparam3;
+		Vector3 angles = transform.localEulerAngles;
+		angles.z = varience * Mathf.Sin(i);
+		transform.localEulerAngles = angles;
 	}
 	public void Main ()
     {

@@ -23,21 +23,16 @@ public class TextSelectCode : MonoBehaviour
 		if (Globals.testing) et.listen = false;
 		
 		if (et.listen) {
-			float tempRefparam = 0.400000006f + 0.200000003f * Mathf.Sin(i);
+			float opacity = 0.400000006f + 0.200000003f * Mathf.Sin(i);
 			i += 0.1f;
-			float opacity = tempRefparam;
 			
-			float tempRefparam2 = opacity;
-			Color tempRefparam3 = sr.color;
-			tempRefparam3.a = tempRefparam2;
-			Color tempRefparam4 = tempRefparam3;
-			sr.color = tempRefparam4;
+			Color tempColor = sr.color;
+			tempColor.a = opacity;
+			sr.color = tempColor;
 		} else {
-			int tempRefparam5 = 1;
-			Color tempRefparam6 = sr.color;
-			tempRefparam6.a = tempRefparam5;
-			Color tempRefparam7 = tempRefparam6;
-			sr.color = tempRefparam7;
+			Color tempColor = sr.color;
+			tempColor.a = 1;
+			sr.color = tempColor;
 		}
 		
 		

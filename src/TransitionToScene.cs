@@ -21,13 +21,11 @@ public class TransitionToScene : MonoBehaviour
 			Globals.currentlyPlayingXL = false;
 		}
 		sr = ((SpriteRenderer)(GetComponent(typeof(SpriteRenderer))));
-		text = ((DynamicText)(((Transform)transform.GetChild(0)).GetComponent(typeof(DynamicText))));
+		text = ((DynamicText)(transform.GetChild(0).GetComponent(typeof(DynamicText))));
 		
-		int tempRefparam = 0;
-		Color tempRefparam2 = sr.color;
-		tempRefparam2.a = tempRefparam;
-		Color tempRefparam3 = tempRefparam2;
-		sr.color = tempRefparam3;
+		Color tempColor = sr.color;
+		tempColor.a = 0;
+		sr.color = tempColor;
 		text.color.a = 0;
 	}
 	
@@ -37,18 +35,14 @@ public class TransitionToScene : MonoBehaviour
 			i += 0.05f;
 			
 			if (i < 1) {
-				float tempRefparam4 = i;
-				Color tempRefparam5 = sr.color;
-				tempRefparam5.a = tempRefparam4;
-				Color tempRefparam6 = tempRefparam5;
-				sr.color = tempRefparam6;
+				Color tempColor = sr.color;
+				tempColor.a = i;
+				sr.color = tempColor;
 				text.color.a = i;
 			} else {
-				int tempRefparam7 = 1;
-				Color tempRefparam8 = sr.color;
-				tempRefparam8.a = tempRefparam7;
-				Color tempRefparam9 = tempRefparam8;
-				sr.color = tempRefparam9;
+				Color tempColor = sr.color;
+				tempColor.a = 1;
+				sr.color = tempColor;
 				text.color.a = 1;
 				i = 1.2f;
 				changed = true;
@@ -66,11 +60,9 @@ public class TransitionToScene : MonoBehaviour
 			}
 			
 			if (i < 1) {
-				float tempRefparam10 = i;
-				Color tempRefparam11 = sr.color;
-				tempRefparam11.a = tempRefparam10;
-				Color tempRefparam12 = tempRefparam11;
-				sr.color = tempRefparam12;
+				Color tempColor = sr.color;
+				tempColor.a = i;
+				sr.color = tempColor;
 				text.color.a = i;
 			}
 		}
@@ -79,18 +71,14 @@ public class TransitionToScene : MonoBehaviour
 	public virtual void  LateUpdate ()
 	{
 		if (playermade) {
-			float tempRefparam13 = Camera.main.transform.position.x;
-			Vector3 tempRefparam14 = transform.parent.position;
-			tempRefparam14.x = tempRefparam13;
-			Vector3 tempRefparam15 = tempRefparam14;
-			transform.parent.position = tempRefparam15;
+			Vector3 position = transform.parent.position;
+			position.x = Camera.main.transform.position.x;
+			transform.parent.position = position;
 			print("TRYING");
 		} else {
-			float tempRefparam16 = Camera.main.transform.position.x;
-			Vector3 tempRefparam17 = transform.position;
-			tempRefparam17.x = tempRefparam16;
-			Vector3 tempRefparam18 = tempRefparam17;
-			transform.position = tempRefparam18;
+			Vector3 position = transform.position;
+			position.x = Camera.main.transform.position.x;
+			transform.position = position;
 		}
 	}
 	public void  Main ()

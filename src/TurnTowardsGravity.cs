@@ -32,11 +32,9 @@ public class TurnTowardsGravity : MonoBehaviour
 		if (i < time) {
 			i++;
 			
-			float tempRefparam = addition + 180 * realbounceout(i / time);
-			Vector3 tempRefparam2 = transform.localEulerAngles;
-			tempRefparam2.z = tempRefparam;
-			Vector3 tempRefparam3 = tempRefparam2;
-			transform.localEulerAngles = tempRefparam3;
+			Vector3 angles = transform.localEulerAngles;
+			angles.z = addition + 180 * realbounceout(i / time);
+			transform.localEulerAngles = angles;
 		}
 	}
 	

@@ -24,17 +24,13 @@ public class UndoCode : MonoBehaviour
 	public virtual void  Update ()
 	{
 		if (actions.Count > 0) {
-			int tempRefparam = 1;
-			Color tempRefparam2 = ((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color;
-			tempRefparam2.a = tempRefparam;
-			Color tempRefparam3 = tempRefparam2;
-			((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color = tempRefparam3;
+			Color tempColor = ((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color;
+			tempColor.a = 1;
+			((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color = tempColor;
 		} else {
-			float tempRefparam4 = 0.5f;
-			Color tempRefparam5 = ((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color;
-			tempRefparam5.a = tempRefparam4;
-			Color tempRefparam6 = tempRefparam5;
-			((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color = tempRefparam6;
+			Color tempColor = ((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color;
+			tempColor.a = 0.5f;
+			((SpriteRenderer)(GetComponent(typeof(SpriteRenderer)))).color = tempColor;
 		}
 		
 		if (CmdPressed() && Input.GetKeyDown(KeyCode.Z)) Undo();
@@ -68,9 +64,9 @@ public class UndoCode : MonoBehaviour
 		Globals.typeselected = -1;
 		
 		if (actions.Count > 0) {
-			string reference2 = ((string) actions.Pop());
+			string action = ((string) actions.Pop());
 			object reference = references.Pop();
-			string[] actionparsed = reference2.Split("|"[0]);
+			string[] actionparsed = action.Split("|"[0]);
 			if (actionparsed[0] == "MovePiece") {
 				float x = float.Parse(actionparsed[1]);
 				float y = float.Parse(actionparsed[2]);
@@ -114,7 +110,7 @@ public class UndoCode : MonoBehaviour
 			redo.actions.Push("AddSignpostPiece|" + obj.transform.position.x + "|" + obj.transform.position.y + "|" + sc.message);
 		} else redo.actions.Push("AddPiece|" + type + "|" + obj.transform.position.x + "|" + obj.transform.position.y);
 		
-		redo.references.Push(((UnityEngine.Object) obj).name);
+		redo.references.Push(obj.name);
 	}
 	
 	public virtual void  MovePiece (GameObject reference, float x, float y)
@@ -161,8 +157,8 @@ public class UndoCode : MonoBehaviour
 		GameObject obj = null;
 		BlockCode bc = null;
 		
-		obj = ((GameObject) UnityEngine.Object.Instantiate(block));
-		((UnityEngine.Object) obj).name = reference;
+		obj = UnityEngine.Object.Instantiate(block);
+		obj.name = reference;
 		obj.transform.position = new Vector2(x, y);
 		bc = ((BlockCode)(obj.GetComponent(typeof(BlockCode))));
 		
@@ -176,13 +172,13 @@ public class UndoCode : MonoBehaviour
 		bc.planted = true;
 		
 		bc.type = blocktype;
-		((GameObject) ((Transform)obj.transform.GetChild(0).GetChild(bc.type)).gameObject).SetActive(true);
+		obj.transform.GetChild(0).GetChild(bc.type).gameObject.SetActive(true);
 	}
 	
 	public virtual void  LoadMovingBlock (string reference, int blocktype, Vector2 startpos, Vector2 endpos)
 	{
-		GameObject obj = ((GameObject) UnityEngine.Object.Instantiate(block));
-		((UnityEngine.Object) obj).name = reference;
+		GameObject obj = UnityEngine.Object.Instantiate(block);
+		obj.name = reference;
 		
 		BlockCode bc = ((BlockCode)(obj.GetComponent(typeof(BlockCode))));
 		bc.placedbyundo = true;
@@ -197,11 +193,11 @@ public class UndoCode : MonoBehaviour
 		
 		obj.transform.position = startpos;
 		
-		((GameObject) ((Transform)obj.transform.GetChild(0).GetChild(bc.type)).gameObject).SetActive(true);
+		obj.transform.GetChild(0).GetChild(bc.type).gameObject.SetActive(true);
 		
 		if (blocktype != 37) {
 			
-			MovingBlockCode mbc = ((MovingBlockCode)(((Transform)obj.transform.GetChild(0).GetChild(bc.type)).gameObject.GetComponent(typeof(MovingBlockCode))));
+			MovingBlockCode mbc = ((MovingBlockCode)(obj.transform.GetChild(0).GetChild(bc.type).gameObject.GetComponent(typeof(MovingBlockCode))));
 			
 			mbc.showline = true;
 			mbc.DrawLineTo(startpos + endpos);
@@ -216,7 +212,7 @@ public class UndoCode : MonoBehaviour
 			
 		} else {
 			
-			MaceCode mc = ((MaceCode)(((Transform)obj.transform.GetChild(0).GetChild(bc.type)).gameObject.GetComponent(typeof(MaceCode))));
+			MaceCode mc = ((MaceCode)(obj.transform.GetChild(0).GetChild(bc.type).gameObject.GetComponent(typeof(MaceCode))));
 			
 			mc.startpos = startpos;
 			mc.endpos = endpos;
@@ -227,8 +223,8 @@ public class UndoCode : MonoBehaviour
 	
 	public virtual void  LoadMessageBlock (string reference, Vector2 startpos, string message)
 	{
-		GameObject obj = ((GameObject) UnityEngine.Object.Instantiate(block));
-		((UnityEngine.Object) obj).name = reference;
+		GameObject obj = UnityEngine.Object.Instantiate(block);
+		obj.name = reference;
 		
 		BlockCode bc = ((BlockCode)(obj.GetComponent(typeof(BlockCode))));
 		bc.placedbyundo = true;
@@ -243,9 +239,9 @@ public class UndoCode : MonoBehaviour
 		
 		obj.transform.position = startpos;
 		
-		((GameObject) ((Transform)obj.transform.GetChild(0).GetChild(bc.type)).gameObject).SetActive(true);
+		obj.transform.GetChild(0).GetChild(bc.type).gameObject.SetActive(true);
 		
-		SignpostCode sc = ((SignpostCode)(((Transform)obj.transform.GetChild(0).GetChild(bc.type)).gameObject.GetComponent(typeof(SignpostCode))));
+		SignpostCode sc = ((SignpostCode)(obj.transform.GetChild(0).GetChild(bc.type).gameObject.GetComponent(typeof(SignpostCode))));
 		sc.message = message;
 	}
 	public void  Main ()

@@ -16,17 +16,13 @@ public class WindTriangleCode : MonoBehaviour
 	{
 		sr = ((SpriteRenderer)(GetComponent(typeof(SpriteRenderer))));
 		
-		float tempRefparam = UnityEngine.Random.Range(0.25f, 2.5f);
-		Vector3 tempRefparam2 = transform.localPosition;
-		tempRefparam2.y = tempRefparam;
-		Vector3 tempRefparam3 = tempRefparam2;
-		transform.localPosition = tempRefparam3;
+		Vector3 position = transform.localPosition;
+		position.y = UnityEngine.Random.Range(0.25f, 2.5f);
+		transform.localPosition = position;
 		
-		float tempRefparam4 = UnityEngine.Random.Range(-0.3f, 0.3f);
-		Vector3 tempRefparam5 = transform.localPosition;
-		tempRefparam5.x = tempRefparam4;
-		Vector3 tempRefparam6 = tempRefparam5;
-		transform.localPosition = tempRefparam6;
+		position = transform.localPosition;
+		position.x = UnityEngine.Random.Range(-0.3f, 0.3f);
+		transform.localPosition = position;
 	}
 	
 	public virtual void  LateUpdate ()
@@ -38,48 +34,34 @@ public class WindTriangleCode : MonoBehaviour
 		}
 		
 		
-		float tempRefparam = transform.localPosition.y + 0.1f * transform.localScale.x;
-		Vector3 tempRefparam2 = transform.localPosition;
-		tempRefparam2.y = tempRefparam;
-		Vector3 tempRefparam3 = tempRefparam2;
-		transform.localPosition = tempRefparam3;
+		Vector3 position = transform.localPosition;
+		position.y = transform.localPosition.y + 0.1f * transform.localScale.x;
+		transform.localPosition = position;
 		if (transform.localPosition.y > 2.5f) {
 			
-			float tempRefparam4 = 0.25f;
-			Vector3 tempRefparam5 = transform.localPosition;
-			tempRefparam5.y = tempRefparam4;
-			Vector3 tempRefparam6 = tempRefparam5;
-			transform.localPosition = tempRefparam6;
-			float tempRefparam7 = UnityEngine.Random.Range(-0.3f, 0.3f);
-			Vector3 tempRefparam8 = transform.localPosition;
-			tempRefparam8.x = tempRefparam7;
-			Vector3 tempRefparam9 = tempRefparam8;
-			transform.localPosition = tempRefparam9;
+			position = transform.localPosition;
+			position.y = 0.25f;
+			transform.localPosition = position;
+			position = transform.localPosition;
+			position.x = UnityEngine.Random.Range(-0.3f, 0.3f);
+			transform.localPosition = position;
 			
-			float tempRefparam10 = UnityEngine.Random.Range(0.5f, 1f);
-			Vector3 tempRefparam11 = transform.localScale;
-			tempRefparam11.x = tempRefparam10;
-			Vector3 tempRefparam12 = tempRefparam11;
-			transform.localScale = tempRefparam12;
-			float tempRefparam13 = transform.localScale.x;
-			Vector3 tempRefparam14 = transform.localScale;
-			tempRefparam14.y = tempRefparam13;
-			Vector3 tempRefparam15 = tempRefparam14;
-			transform.localScale = tempRefparam15;
+			Vector3 scale = transform.localScale;
+			scale.x = UnityEngine.Random.Range(0.5f, 1f);
+			transform.localScale = scale;
+			scale = transform.localScale;
+			scale.y = transform.localScale.x;
+			transform.localScale = scale;
 		}
 		
-		float tempRefparam16 = (2.5f - transform.localPosition.y) / 5 * alphascale;
-		Color tempRefparam17 = sr.color;
-		tempRefparam17.a = tempRefparam16;
-		Color tempRefparam18 = tempRefparam17;
-		sr.color = tempRefparam18;
+		Color tempColor = sr.color;
+		tempColor.a = (2.5f - transform.localPosition.y) / 5 * alphascale;
+		sr.color = tempColor;
 		
-		if (Application.loadedLevelName != "XLLevelSelect") if (Application.loadedLevelName == "LevelSelect" || ((BlockCode)(((Transform)transform.parent.parent.parent).GetComponent(typeof(BlockCode)))).original) {
-			int tempRefparam19 = 0;
-			Color tempRefparam20 = sr.color;
-			tempRefparam20.a = tempRefparam19;
-			Color tempRefparam21 = tempRefparam20;
-			sr.color = tempRefparam21;
+		if (Application.loadedLevelName != "XLLevelSelect") if (Application.loadedLevelName == "LevelSelect" || ((BlockCode)(transform.parent.parent.parent.GetComponent(typeof(BlockCode)))).original) {
+			tempColor = sr.color;
+			tempColor.a = 0;
+			sr.color = tempColor;
 		}
 	}
 	public void  Main ()

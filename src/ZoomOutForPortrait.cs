@@ -15,17 +15,13 @@ public class ZoomOutForPortrait : MonoBehaviour
 		
 		Camera.main.orthographicSize = (0f + Screen.height) / (0f + Screen.width) * 9.6f;
 		
-		int tempRefparam = 0;
-		Vector3 tempRefparam2 = Camera.main.transform.position;
-		tempRefparam2.x = tempRefparam;
-		Vector3 tempRefparam3 = tempRefparam2;
-		Camera.main.transform.position = tempRefparam3;
+		Vector3 position = Camera.main.transform.position;
+		position.x = 0;
+		Camera.main.transform.position = position;
 		
-		int tempRefparam4 = (-8);
-		Vector3 tempRefparam5 = Camera.main.transform.position;
-		tempRefparam5.y = tempRefparam4;
-		Vector3 tempRefparam6 = tempRefparam5;
-		Camera.main.transform.position = tempRefparam6;
+		position = Camera.main.transform.position;
+		position.y = -8;
+		Camera.main.transform.position = position;
 		
 		Globals.stillCamera = true;
 	}

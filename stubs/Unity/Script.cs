@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript / Boo runtime (UnityScript.Lang.Array, UnityRuntimeServices,
+// Stand-in for the UnityScript / Boo runtime (UnityScript.Lang.Array,
 // Boo.Lang.Runtime.RuntimeServices) and for TextMesh Pro's TextMeshPro: only what the game's
 // scripts call. Not Unity's own libraries.
 using System;
@@ -21,7 +21,6 @@ namespace Boo.Lang.Runtime
                 return Convert.ToDouble(a) == Convert.ToDouble(b);
             return a.Equals(b);
         }
-        public static string op_Addition(string a, string b) => a + b;
     }
 }
 
@@ -34,12 +33,6 @@ namespace UnityScript.Lang
         public object this[int index] { get => List[index]; set => List[index] = value; }
         public void Add(object o) => List.Add(o);
         public int Push(object o) { List.Add(o); return Count; }
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object o) => ((IEnumerable)o).GetEnumerator();
-        public static void Update(IEnumerator e, object value) { }
     }
 }
 
