@@ -72,9 +72,9 @@ public class BlockCode : MonoBehaviour
             redo.references.Clear();
             gameObject.name = "block"+Globals.blockid++;
             undo.actions.Push("RemovePiece|"); undo.references.Push(gameObject.name);}}
-        float num = UnityEngine.Random.value * 0.01f;
+        float z = UnityEngine.Random.value * 0.01f;
         Vector3 v = transform.position;
-        v.z = num;
+        v.z = z;
         transform.position = v;
         if (!Globals.playing && !selected) UpdateSpaceTaken(true);
     }
@@ -89,31 +89,31 @@ public class BlockCode : MonoBehaviour
         if (a >= 0 && a < Globals.spacetaken.Length)
         {
             print(Globals.spacetaken[(int)a]);
-            if (Globals.spacetaken[(int)a] && stillblock) ((SpriteRenderer)((Component)selector2).GetComponent(typeof(SpriteRenderer))).color = new Color(1, 0, 0, 0.7f);
-            else ((SpriteRenderer)((Component)selector2).GetComponent(typeof(SpriteRenderer))).color = new Color(1, 1, 1, 0.7f);
+            if (Globals.spacetaken[(int)a] && stillblock) ((SpriteRenderer)selector2.GetComponent(typeof(SpriteRenderer))).color = new Color(1, 0, 0, 0.7f);
+            else ((SpriteRenderer)selector2.GetComponent(typeof(SpriteRenderer))).color = new Color(1, 1, 1, 0.7f);
         }
         
     }
     public virtual void Update ()
     {
-        SignpostCode child5 = null;
+        SignpostCode sc = null;
         if (!Globals.playing || currentroom != Globals.currentlevel)
         {
             currentroom = Globals.currentlevel;
             if (!Globals.playing)
             {
-                float num0 = (0.5f + 0.25f * Mathf.Sin(selectorflash));
-                Color color = ((SpriteRenderer)((Component)selector2).GetComponent(typeof(SpriteRenderer))).color;
-                color.a = num0;
-                ((SpriteRenderer)((Component)selector2).GetComponent(typeof(SpriteRenderer))).color = color;
+                float alpha = (0.5f + 0.25f * Mathf.Sin(selectorflash));
+                Color color = ((SpriteRenderer)selector2.GetComponent(typeof(SpriteRenderer))).color;
+                color.a = alpha;
+                ((SpriteRenderer)selector2.GetComponent(typeof(SpriteRenderer))).color = color;
                 selectorflash += 0.2f;
             }
             if (selected)
             {
-                float num1 = (0.5f + 0.25f * Mathf.Sin(selectorflash));
-                Color color3 = ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color;
-                color3.a = num1;
-                ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color = color3;
+                float alpha = (0.5f + 0.25f * Mathf.Sin(selectorflash));
+                Color color = ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color;
+                color.a = alpha;
+                ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color = color;
                 print(((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color.a);
                 if (Input.GetMouseButtonDown(0)){
                     selectstartmouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -164,68 +164,66 @@ public class BlockCode : MonoBehaviour
                         Component[] componenttodisable = GetComponentsInChildren(typeof(Collider2D));
                         foreach (Collider2D child in componenttodisable) child.enabled = false;
                         componenttodisable = inner.GetComponentsInChildren(typeof(Collider2D));
-                        foreach (Collider2D child2 in componenttodisable) child2.enabled = true;
+                        foreach (Collider2D child in componenttodisable) child.enabled = true;
                     }
                 }
                 else if (innercolliders)
                 {
                     innercolliders = false;
                     Component[] componenttodisable = GetComponentsInChildren(typeof(Collider2D));
-                    foreach (Collider2D child3 in componenttodisable) child3.enabled = true;
+                    foreach (Collider2D child in componenttodisable) child.enabled = true;
                     componenttodisable = inner.GetComponentsInChildren(typeof(Collider2D));
-                    foreach (Collider2D child4 in componenttodisable) child4.enabled = false;
+                    foreach (Collider2D child in componenttodisable) child.enabled = false;
                 }
             }
             stillblock = type != 18 && type != 20 && type != 27 && type != 37;
 
             if (guide) {
                 bool insidegrid = transform.position.y >= -4.5f && transform.position.y <= 5.12f && transform.position.x >= -9.28f && transform.position.x <= 9.28f && Globals.touchscreen == false;
-                if (insidegrid && type != -1) ((MonoBehaviour)selector2).gameObject.SetActive(true);
-                else if (selector2!= null)((MonoBehaviour)selector2).gameObject.SetActive(false);
+                if (insidegrid && type != -1) selector2.gameObject.SetActive(true);
+                else if (selector2!= null)selector2.gameObject.SetActive(false);
                 float x = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
-                Camera main = Camera.main;
-                Vector3 mousePosition = Input.mousePosition;
-                Vector3 v = main.ScreenToWorldPoint(mousePosition);
-                Vector2 vector25 = new Vector2(x, v.y);
-                Vector2 vector2 = new Vector2(Mathf.Round(vector25.x / 0.32f) * 0.32f, Mathf.Round(vector25.y / 0.32f) * 0.32f);
-                transform.position = vector2;
+                Vector3 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector2 mousepos = new Vector2(x, v.y);
+                Vector2 gridpos = new Vector2(Mathf.Round(mousepos.x / 0.32f) * 0.32f, Mathf.Round(mousepos.y / 0.32f) * 0.32f);
+                transform.position = gridpos;
                 ChangeTo(Globals.typeselected);
                 if (Globals.typeselected >= 0) {
-                    if (Input.GetMouseButtonDown(0) && !(vector25.x >= 9.6f) && !(vector25.y <= -5.4f))
+                    if (Input.GetMouseButtonDown(0) && !(mousepos.x >= 9.6f) && !(mousepos.y <= -5.4f))
                     {
                         guidedragging = true;
                         mousestartpos = transform.position;
                     }
-                    Vector3 vector26 = (transform.position - (Vector3)mousestartpos) / 0.32f;
-                    Vector2 dir = new Vector2(vector26.x < 0 ? -1 : 1, vector26.y < 0 ? -1 : 1);
-                    vector26.x = Mathf.Round((transform.position.x - mousestartpos.x) / 0.32f / 2) * 2;
-                    vector26.y = Mathf.Round((transform.position.y - mousestartpos.y) / 0.32f / 2) * 2;
+                    Vector3 size = (transform.position - (Vector3)mousestartpos) / 0.32f;
+                    Vector2 dir = new Vector2(size.x < 0 ? -1 : 1, size.y < 0 ? -1 : 1);
+                    size.x = Mathf.Round((transform.position.x - mousestartpos.x) / 0.32f / 2) * 2;
+                    size.y = Mathf.Round((transform.position.y - mousestartpos.y) / 0.32f / 2) * 2;
                     if (guidedragging)
                     {
-                        transform.position = mousestartpos + (Vector2)(vector26 * 0.32f);
-                        ((Behaviour)selector2).enabled = false;
-                        Vector2 vector27 = (mousestartpos + (Vector2)transform.position) / 2;
-                        Vector3 vector28 = vector26 * 0.32f + (Vector3)new Vector2(vector26.x <= 0 ? -0.64f : 0.64f, vector26.y <= 0 ? -0.64f : 0.64f);
-                        SpriteRenderer spriteRenderer = (SpriteRenderer)((Component)selector2).GetComponent(typeof(SpriteRenderer));
-                        spriteRenderer.size = (Vector2)vector28;
-                        selector2.transform.position = vector27;
+                        transform.position = mousestartpos + (Vector2)(size * 0.32f);
+                        selector2.enabled = false;
+                        Vector2 centre = (mousestartpos + (Vector2)transform.position) / 2;
+                        Vector3 selectorsize = size * 0.32f + (Vector3)new Vector2(size.x <= 0 ? -0.64f : 0.64f, size.y <= 0 ? -0.64f : 0.64f);
+                        SpriteRenderer spriteRenderer = (SpriteRenderer)selector2.GetComponent(typeof(SpriteRenderer));
+                        spriteRenderer.size = (Vector2)selectorsize;
+                        selector2.transform.position = centre;
                     }
                     else
                     {
-                        ((Behaviour)selector2).enabled = true;
+                        selector2.enabled = true;
                         ((SpriteRenderer)selector2.GetComponent(typeof(SpriteRenderer))).size = new Vector2(0.64f, 0.64f);
                         selector2.transform.position = transform.position;
                     }
-                    ColourRed(vector26, dir);
+                    ColourRed(size, dir);
                     if (Input.GetMouseButtonUp(0) && guidedragging)
                     {
-                        for (int i = 0; (float)i <= vector26.x * dir.x; i += 2)
+                        for (int i = 0; (float)i <= size.x * dir.x; i += 2)
                         {
-                            for (int j = 0; (float)j <= vector26.y * dir.y; j += 2)
+                            for (int j = 0; (float)j <= size.y * dir.y; j += 2)
                             {
-                                float num = Mathf.Round((mousestartpos.x + (float)i * 0.32f * dir.x + 9.28f)/0.32f) + Mathf.Round((mousestartpos.y + (float)j * 0.32f * dir.y + 4.48f) / 0.32f) * 59;
-                                if (num >= 0 && num < Globals.spacetaken.Length) {
-                                    if (Globals.spacetaken[(int)num] && stillblock) {
+                                float cell = Mathf.Round((mousestartpos.x + (float)i * 0.32f * dir.x + 9.28f)/0.32f) + Mathf.Round((mousestartpos.y + (float)j * 0.32f * dir.y + 4.48f) / 0.32f) * 59;
+                                if (cell >= 0 && cell < Globals.spacetaken.Length) {
+                                    if (Globals.spacetaken[(int)cell] && stillblock) {
                                         ShowErrorMessage("there is already a level piece there");
                                     }
                                     else
@@ -268,19 +266,19 @@ public class BlockCode : MonoBehaviour
                 if (stopInvisibility < 0) {
                     Component[] InnerSpriteRenderers = inner.GetComponentsInChildren(typeof(SpriteRenderer));
                     foreach(SpriteRenderer child in InnerSpriteRenderers) {
-                        float num11 = (!insidegrid ? 0 : 1);
-                        Color color12 = child.color;
-                        color12.a = num11;
-                        child.color = color12;
+                        float alpha = (!insidegrid ? 0 : 1);
+                        Color color = child.color;
+                        color.a = alpha;
+                        child.color = color;
                         print(insidegrid);
                     }
                 }
                 else
                 {
                     stopInvisibility--;
-                    Vector3 vector32 = transform.position;
-                    vector32.x = 999;
-                    transform.position = vector32;
+                    Vector3 pos = transform.position;
+                    pos.x = 999;
+                    transform.position = pos;
                 }
                 if (!insidegrid) if (grida > 0) grida -= 0.1f; else grida = 0;
             }
@@ -289,18 +287,18 @@ public class BlockCode : MonoBehaviour
                 if (original){
                     Component[] innerspriterenderers = inner.GetComponentsInChildren(typeof(SpriteRenderer));
                     foreach (SpriteRenderer child in innerspriterenderers) {
-                        float num3 = Globals.typeselected != type ? 1 : 0.5f;
-                        Color color5 = child.color;
-                        color5.a = num3;
-                        child.color = color5;
+                        float alpha = Globals.typeselected != type ? 1 : 0.5f;
+                        Color color = child.color;
+                        color.a = alpha;
+                        child.color = color;
                     }
                 }
                 if (!original) {
                     Component[] InnerSpriteRenderers = inner.GetComponentsInChildren(typeof(SpriteRenderer));
                     foreach (SpriteRenderer child in InnerSpriteRenderers) {
-                        Color color7 = child.color;
-                        color7.a = 1;
-                        child.color = color7;
+                        Color color = child.color;
+                        color.a = 1;
+                        child.color = color;
                     }
                     if (grida > 0)grida -= 0.1f;else grida = 0;
                     if (dragging) 
@@ -308,9 +306,9 @@ public class BlockCode : MonoBehaviour
                         offset = Vector2.zero;
                         if (!selected)
                         {
-                            Color color9 = ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color;
-                            color9.a = 0.25f;
-                            ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color = color9;
+                            Color color = ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color;
+                            color.a = 0.25f;
+                            ((SpriteRenderer)selector.GetComponent(typeof(SpriteRenderer))).color = color;
                             if (!selector.activeSelf && Globals.touchscreen == false) selector.SetActive(true);
                         }
                         if (type == 26 && Application.loadedLevelName == "LevelEditor")
@@ -320,8 +318,8 @@ public class BlockCode : MonoBehaviour
                             description.rolltext = "Level entrance\nthis is where the level will start";
                             description.rolltextlines = 2;
                         }
-                        Vector2 vector20 = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y) + dragoffset;
-                        transform.position = new Vector2(Mathf.Round(vector20.x / 0.32f) * 0.32f, Mathf.Round(vector20.y / 0.32f) * 0.32f);
+                        Vector2 dragpos = new Vector2(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y) + dragoffset;
+                        transform.position = new Vector2(Mathf.Round(dragpos.x / 0.32f) * 0.32f, Mathf.Round(dragpos.y / 0.32f) * 0.32f);
                         if (grida < 1)
                         {
                             grida += 0.1f;
@@ -360,20 +358,20 @@ public class BlockCode : MonoBehaviour
                         {
                             float a = (transform.position.x + 9.28f) / 0.32f;
                             float b = (transform.position.y + 4.48f) / 0.32f;
-                            float cc = (float)Mathf.Round((float)(a + b * 59));
+                            float cc = Mathf.Round(a + b * 59);
                             if (type == 18 || type == 20 || type == 27)
                             {
                                 MovingBlockCode piece = (MovingBlockCode)transform.GetChild(0).GetChild(type).gameObject.GetComponent(typeof(MovingBlockCode));
-                                Globals.extra = Globals.extra + type + "}" + (float)Mathf.Round((float)(piece.startpos.x / 0.32f)) + "}" + (float)Mathf.Round((float)(piece.startpos.y / 0.32f)) + "}" + (float)Mathf.Round((float)(piece.endpos.x / 0.32f)) + "}" + (float)Mathf.Round((float)(piece.endpos.y / 0.32f)) + "{";
+                                Globals.extra = Globals.extra + type + "}" + Mathf.Round(piece.startpos.x / 0.32f) + "}" + Mathf.Round(piece.startpos.y / 0.32f) + "}" + Mathf.Round(piece.endpos.x / 0.32f) + "}" + Mathf.Round(piece.endpos.y / 0.32f) + "{";
                             }
                             else if (type == 24)
                             {
                                 SignpostCode piece = (SignpostCode)transform.GetChild(0).GetChild(type).gameObject.GetComponent(typeof(SignpostCode));
-                                Globals.extra = Globals.extra + type + "}" + (float)Mathf.Round((float)(transform.position.x / 0.32f)) + "}" + (float)Mathf.Round((float)(transform.position.y / 0.32f)) + "}" + piece.message + "{";
+                                Globals.extra = Globals.extra + type + "}" + Mathf.Round(transform.position.x / 0.32f) + "}" + Mathf.Round(transform.position.y / 0.32f) + "}" + piece.message + "{";
                             } else if (type == 37)
                             {
                                 MaceCode piece = (MaceCode)transform.GetChild(0).GetChild(type).gameObject.GetComponent(typeof(MaceCode));
-                                Globals.extra = Globals.extra + type + "}" + (float)Mathf.Round((float)(transform.position.x / 0.32f)) + "}" + (float)Mathf.Round((float)(transform.position.y / 0.32f)) + "}" + (float)Mathf.Round((float)(piece.endpos.x / 0.32f)) + "}" + (float)Mathf.Round((float)(piece.endpos.y / 0.32f)) + "{" ;
+                                Globals.extra = Globals.extra + type + "}" + Mathf.Round(transform.position.x / 0.32f) + "}" + Mathf.Round(transform.position.y / 0.32f) + "}" + Mathf.Round(piece.endpos.x / 0.32f) + "}" + Mathf.Round(piece.endpos.y / 0.32f) + "{" ;
                             }
                             else Globals.buildcode[(int)(cc)] = string.Empty + Convert.ToChar(65 + type);
                         }
@@ -385,10 +383,10 @@ public class BlockCode : MonoBehaviour
                     }
                 }
             }
-            float num12 = grida / 2;
-            Color color11 = ((SpriteRenderer)gridlines.GetComponent(typeof(SpriteRenderer))).color;
-            color11.a = num12;
-            ((SpriteRenderer)gridlines.GetComponent(typeof(SpriteRenderer))).color = color11;
+            float gridalpha = grida / 2;
+            Color gridcolor = ((SpriteRenderer)gridlines.GetComponent(typeof(SpriteRenderer))).color;
+            gridcolor.a = gridalpha;
+            ((SpriteRenderer)gridlines.GetComponent(typeof(SpriteRenderer))).color = gridcolor;
             if (grida > 0 && !gridlines.activeSelf) gridlines.SetActive(true);
             if (grida <= 0 && gridlines.activeSelf) gridlines.SetActive(false);
         }
@@ -400,15 +398,15 @@ public class BlockCode : MonoBehaviour
         }
         if (type == 24)
         {
-            if (Application.loadedLevelName == "PlayerPackLevelSelect") child5 = (SignpostCode)transform.GetComponentInChildren(typeof(SignpostCode));
-            else child5 = transform.GetChild(0).GetChild(24).GetComponent<SignpostCode>();
-            if (child5.showing && Globals.shutmessages) child5.HideText();
+            if (Application.loadedLevelName == "PlayerPackLevelSelect") sc = (SignpostCode)transform.GetComponentInChildren(typeof(SignpostCode));
+            else sc = transform.GetChild(0).GetChild(24).GetComponent<SignpostCode>();
+            if (sc.showing && Globals.shutmessages) sc.HideText();
         }
         messagecloseturnback--;
         if (messagecloseturnback == 0)
         {
             Globals.shutmessages = false;
-            child5.ShowText();
+            sc.ShowText();
         }
     }
     public virtual void ResetEditorBlock()
@@ -446,7 +444,7 @@ public class BlockCode : MonoBehaviour
 
             if (type == 24)
             {
-                SignpostCode child = (SignpostCode)transform.GetChild(0).GetChild(24).GetComponent<SignpostCode>();
+                SignpostCode child = transform.GetChild(0).GetChild(24).GetComponent<SignpostCode>();
                 if (child.showing) child.HideText();
                 else
                 {
@@ -518,8 +516,8 @@ public class BlockCode : MonoBehaviour
         if (type != inputtype)
         {
             type = inputtype;
-            for (int i = 0; i < ((Component)this).transform.GetChild(0).childCount; i++) ((Component)((Component)this).transform.GetChild(0).GetChild(i)).gameObject.SetActive(false);
-            if (type >= 0) ((Component)((Component)this).transform.GetChild(0).GetChild(type)).gameObject.SetActive(true);
+            for (int i = 0; i < transform.GetChild(0).childCount; i++) transform.GetChild(0).GetChild(i).gameObject.SetActive(false);
+            if (type >= 0) transform.GetChild(0).GetChild(type).gameObject.SetActive(true);
             Component[] componenttodisable = inner.GetComponentsInChildren(typeof(Collider2D));
             foreach (Collider2D child in componenttodisable) child.enabled = false;
         }

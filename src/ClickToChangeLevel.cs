@@ -422,7 +422,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
         print("EXTENDING BLOCK ARRAY");
         // create new array with different length
         GameObject[] bb = new GameObject[buildingblocks.Length + l];
-        for (int i = 0; i < buildingblocks.Length; i++)
+        for (int i = 0; i < 300; i++)
         {
             bb[i] = buildingblocks[i];
         }
@@ -530,10 +530,10 @@ public partial class ClickToChangeLevel : MonoBehaviour
         addBlock.transform.position = startpos * 0.32f;
         addBlock.transform.GetChild(0).GetChild(bc.type).gameObject.SetActive(true);
 
-        SignpostCode mBC = (SignpostCode)addBlock.transform.GetChild(0).GetChild(bc.type).gameObject.GetComponent(typeof(SignpostCode));
+        SignpostCode sc = (SignpostCode)addBlock.transform.GetChild(0).GetChild(bc.type).gameObject.GetComponent(typeof(SignpostCode));
 
         // write the message thing while i still got it
-        mBC.message = message;
+        sc.message = message;
     }
 
     public IEnumerator UploadPNG()

@@ -33,10 +33,10 @@ public class EnemyCode : MonoBehaviour
                 dontreset = true;
             }
         }
-        bool rigorous_check = Vector2.Distance(guy.transform.position, guy.roomentrance) < 0.1f;
-        bool slacking_check = !Globals.testing && !Globals.playing;
+        bool atspawn = Vector2.Distance(guy.transform.position, guy.roomentrance) < 0.1f;
+        bool inbuild = !Globals.testing && !Globals.playing;
         if (Globals.reset) {
-            if (rigorous_check || slacking_check) {
+            if (atspawn || inbuild) {
                 dontreset = false;
             }            
         }

@@ -42,9 +42,9 @@ public class FallingBlockCode : MonoBehaviour
         	}
         }
         bool atspawn = Vector2.Distance (guy.transform.position, guy.roomentrance) < 0.1f;
-        bool inreplayscreen = !Globals.testing && !Globals.playing;
+        bool inbuild = !Globals.testing && !Globals.playing;
         if(Globals.reset)
-			if(atspawn || inreplayscreen)
+			if(atspawn || inbuild)
 			{
 				dontreset = false;
 			}

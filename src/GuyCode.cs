@@ -137,8 +137,8 @@ public class GuyCode : MonoBehaviour
 			jumping = false;
 			
 			RaycastHit2D center = TouchingLayerAtPoint(0, -0.4f*d,"blocks");
-			RaycastHit2D left = TouchingLayerAtPoint(0.11f, -0.6f*d,"blocks");
-			RaycastHit2D right = TouchingLayerAtPoint(-0.11f, -0.6f*d,"blocks");
+			RaycastHit2D right = TouchingLayerAtPoint(0.11f, -0.6f*d,"blocks");
+			RaycastHit2D left = TouchingLayerAtPoint(-0.11f, -0.6f*d,"blocks");
 			
 			if (center && center.transform.gameObject.tag == "ice" || (left && left.transform.gameObject.tag == "ice" || right && right.transform.gameObject.tag == "ice")) touchingice = true;
 			else touchingice = false;
@@ -232,7 +232,7 @@ public class GuyCode : MonoBehaviour
 	{
 		if (bar)
 		{
-			float length = ((float)rtimer + 0)/100f;
+			float length = rtimer/100f;
 			bar.transform.localScale = new Vector3(length, bar.transform.localScale.y, bar.transform.localScale.z);
 		}
 	}

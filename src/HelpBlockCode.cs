@@ -38,8 +38,8 @@ public class HelpBlockCode : MonoBehaviour
 			rolled = false;
 			dt.SetText(rolltext);
 			
-			float a = 0.66f + 1.52f * rolltextlines;
-			bg.transform.localScale = new Vector3(bg.transform.localScale.x, a, bg.transform.localScale.z);
+			float height = 0.66f + 1.52f * rolltextlines;
+			bg.transform.localScale = new Vector3(bg.transform.localScale.x, height, bg.transform.localScale.z);
 			
 			if (this.a < 1) this.a += 0.2f;
 		}

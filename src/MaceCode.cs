@@ -83,10 +83,10 @@ public class MaceCode : MonoBehaviour {
 		if ( transform.position.y > 5.4f )
 			if ( Globals.saveblocks )
 				dontreset = true;
-		var isnearguy = Vector2.Distance ( guy.transform.position, guy.roomentrance ) < 0.1f;
+		var isguyatentrance = Vector2.Distance ( guy.transform.position, guy.roomentrance ) < 0.1f;
 		var isntingameandnottesting = ( !Globals.testing ) && ( !Globals.playing );
 		if ( Globals.reset )
-			if ( isnearguy || isntingameandnottesting )
+			if ( isguyatentrance || isntingameandnottesting )
 				dontreset = false;
 		if ( Globals.reset ) {
 			startrot = originalstartrot;

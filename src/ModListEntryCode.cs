@@ -35,21 +35,21 @@ public class ModListEntryCode : UnityEngine.MonoBehaviour
 		this.nametext.SetText(name);
 		this.creatortext.SetText(creator);
 		this.username = creator;
-		float a = System.Single.Parse(rating, System.Globalization.CultureInfo.InvariantCulture);
-		a = UnityEngine.Mathf.Round(a * 100) / 100;
-		string b = ( a + System.String.Empty );
-		if (b.Length == 1)
+		float trating = System.Single.Parse(rating, System.Globalization.CultureInfo.InvariantCulture);
+		trating = UnityEngine.Mathf.Round(trating * 100) / 100;
+		string ratest = ( trating + System.String.Empty );
+		if (ratest.Length == 1)
 		{
-			b = ( b + "." );
+			ratest = ( ratest + "." );
 		}
-		for (; b.Length < 4; )
+		for (; ratest.Length < 4; )
 		{
-			b = ( b + "0" );
+			ratest = ( ratest + "0" );
 		}
-		this.ratingtext.SetText(b);
+		this.ratingtext.SetText(ratest);
 		this.votestext.SetText(( votes + " votes" ));
-		float c = System.Single.Parse(difficulty, System.Globalization.CultureInfo.InvariantCulture);
-		this.difficultytext.SetText(c <= 4 ? (c <= 3 ? (c <= 2 ? (c <= 1 ? "basic" : "easy") : "medium") : "hard") : "expert");
+		float diff = System.Single.Parse(difficulty, System.Globalization.CultureInfo.InvariantCulture);
+		this.difficultytext.SetText(diff <= 4 ? (diff <= 3 ? (diff <= 2 ? (diff <= 1 ? "basic" : "easy") : "medium") : "hard") : "expert");
 		this.id = System.Int32.Parse(levelid);
 	}
 	
@@ -77,7 +77,7 @@ public class ModListEntryCode : UnityEngine.MonoBehaviour
 		yield return www;
 		UnityEngine.MonoBehaviour.print(www.text);
 		UnityEngine.MonoBehaviour.print("deleted");
-		((PopulateListCode)((UnityEngine.GameObject)((PopulateListCode)((UnityEngine.GameObject)((UnityEngine.Camera)UnityEngine.Camera.main).gameObject).GetComponent(typeof(PopulateListCode))).gameObject).GetComponent(typeof(PopulateListCode))).RL();
+		((PopulateListCode)UnityEngine.Camera.main.gameObject.GetComponent(typeof(PopulateListCode))).RL();
 	}
 	
 	public virtual void Main()

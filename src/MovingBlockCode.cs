@@ -60,36 +60,36 @@ public class MovingBlockCode : UnityEngine.MonoBehaviour
 			{
 				if (this.forwards)
 				{
-					bool cc = this.velocity.x > 0;
-					if (cc)
+					bool atend = this.velocity.x > 0;
+					if (atend)
 					{
-						cc = this.transform.localPosition.x > this.endpos.x;
+						atend = this.transform.localPosition.x > this.endpos.x;
 					}
-					if (!cc)
+					if (!atend)
 					{
-						cc = this.velocity.y > 0;
-						if (cc)
+						atend = this.velocity.y > 0;
+						if (atend)
 						{
-							cc = this.transform.localPosition.y > this.endpos.y;
+							atend = this.transform.localPosition.y > this.endpos.y;
 						}
 					}
-					if (!cc)
+					if (!atend)
 					{
-						cc = this.velocity.x < 0;
-						if (cc)
+						atend = this.velocity.x < 0;
+						if (atend)
 						{
-							cc = this.transform.localPosition.x < this.endpos.x;
+							atend = this.transform.localPosition.x < this.endpos.x;
 						}
 					}
-					if (!cc)
+					if (!atend)
 					{
-						cc = this.velocity.y < 0;
-						if (cc)
+						atend = this.velocity.y < 0;
+						if (atend)
 						{
-							cc = this.transform.localPosition.y < this.endpos.y;
+							atend = this.transform.localPosition.y < this.endpos.y;
 						}
 					}
-					if (cc)
+					if (atend)
 					{
 						this.transform.localPosition = this.endpos;
 						if (this.changeforwards < 0)
@@ -104,36 +104,36 @@ public class MovingBlockCode : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					bool @do = this.velocity.x < 0;
-					if (@do)
+					bool atstart = this.velocity.x < 0;
+					if (atstart)
 					{
-						@do = this.transform.localPosition.x > 0;
+						atstart = this.transform.localPosition.x > 0;
 					}
-					if (!@do)
+					if (!atstart)
 					{
-						@do = this.velocity.y < 0;
-						if (@do)
+						atstart = this.velocity.y < 0;
+						if (atstart)
 						{
-							@do = this.transform.localPosition.y > 0;
+							atstart = this.transform.localPosition.y > 0;
 						}
 					}
-					if (!@do)
+					if (!atstart)
 					{
-						@do = this.velocity.x > 0;
-						if (@do)
+						atstart = this.velocity.x > 0;
+						if (atstart)
 						{
-							@do = this.transform.localPosition.x < 0;
+							atstart = this.transform.localPosition.x < 0;
 						}
 					}
-					if (!@do)
+					if (!atstart)
 					{
-						@do = this.velocity.y > 0;
-						if (@do)
+						atstart = this.velocity.y > 0;
+						if (atstart)
 						{
-							@do = this.transform.localPosition.y < 0;
+							atstart = this.transform.localPosition.y < 0;
 						}
 					}
-					if (@do)
+					if (atstart)
 					{
 						this.transform.localPosition = UnityEngine.Vector2.zero;
 						if (this.changeforwards < 0)

@@ -79,11 +79,11 @@ public class MultiDeleteCode : UnityEngine.MonoBehaviour
 	
 	public virtual void trig(UnityEngine.Collider2D coll)
 	{
-		if (((UnityEngine.Component)coll).gameObject.tag == "block")
+		if (coll.gameObject.tag == "block")
 		{
-			this.AddPieceToUndoList(((BlockCode)((UnityEngine.Component)coll).gameObject.GetComponent(typeof(BlockCode))).type, ((UnityEngine.Component)coll).gameObject);
-			this.undo.references.Push(((UnityEngine.Component)coll).gameObject.name);
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)coll).gameObject);
+			this.AddPieceToUndoList(((BlockCode)coll.gameObject.GetComponent(typeof(BlockCode))).type, coll.gameObject);
+			this.undo.references.Push(coll.gameObject.name);
+			UnityEngine.Object.Destroy(coll.gameObject);
 			((UnityEngine.AudioSource)UnityEngine.GameObject.Find("DeleteObjectSFX").GetComponent(typeof(UnityEngine.AudioSource))).Play();
 		}
 	}
@@ -93,31 +93,31 @@ public class MultiDeleteCode : UnityEngine.MonoBehaviour
 		Globals.spacetaken[(int)(UnityEngine.Mathf.Round((this.transform.position.x + 9.28f) / 0.32f) + UnityEngine.Mathf.Round((this.transform.position.y + 4.48f) / 0.32f) * 59)] = input;
 	}
 	
-	public virtual void AddPieceToUndoList(int type, UnityEngine.GameObject obj)
+	public virtual void AddPieceToUndoList(int type, UnityEngine.GameObject piece)
 	{
 		if (type == 18 || type == 20 || type == 27)
 		{
-			MovingBlockCode mbc = (MovingBlockCode)((UnityEngine.Component[])obj.GetComponentsInChildren(typeof(MovingBlockCode)))[0];
-			this.undo.actions.Push("AddMovingPiece|" + type + "|" + obj.transform.position.x + "|" + obj.transform.position.y + "|" + mbc.endpos.x + "|" + mbc.endpos.y);
+			MovingBlockCode mbc = (MovingBlockCode)piece.GetComponentsInChildren(typeof(MovingBlockCode))[0];
+			this.undo.actions.Push("AddMovingPiece|" + type + "|" + piece.transform.position.x + "|" + piece.transform.position.y + "|" + mbc.endpos.x + "|" + mbc.endpos.y);
 		}
 		else
 		{
 			if (type == 37)
 			{
-				MaceCode mc = (MaceCode)((UnityEngine.Component[])obj.GetComponentsInChildren(typeof(MaceCode)))[0];
-				this.undo.actions.Push("AddMovingPiece|" + type + "|" + obj.transform.position.x + "|" + obj.transform.position.y + "|" + mc.endpos.x + "|" + mc.endpos.y);
+				MaceCode mc = (MaceCode)piece.GetComponentsInChildren(typeof(MaceCode))[0];
+				this.undo.actions.Push("AddMovingPiece|" + type + "|" + piece.transform.position.x + "|" + piece.transform.position.y + "|" + mc.endpos.x + "|" + mc.endpos.y);
 			}
 			else
 			{
 				if (type == 24)
 				{
-					SignpostCode sc = (SignpostCode)((UnityEngine.Component[])obj.GetComponentsInChildren(typeof(SignpostCode)))[0];
-					this.undo.actions.Push("AddSignpostPiece|" + obj.transform.position.x + "|" + obj.transform.position.y + "|" + sc.message);
+					SignpostCode sc = (SignpostCode)piece.GetComponentsInChildren(typeof(SignpostCode))[0];
+					this.undo.actions.Push("AddSignpostPiece|" + piece.transform.position.x + "|" + piece.transform.position.y + "|" + sc.message);
 				}
 				else
 				{
-					this.undo.actions.Push("AddPiece|" + type + "|" + obj.transform.position.x + "|" + obj.transform.position.y);
-					Globals.spacetaken[(int)(UnityEngine.Mathf.Round((obj.transform.position.x + 9.28f) / 0.32f) + UnityEngine.Mathf.Round((obj.transform.position.y + 4.48f) / 0.32f) * 59)] = false;
+					this.undo.actions.Push("AddPiece|" + type + "|" + piece.transform.position.x + "|" + piece.transform.position.y);
+					Globals.spacetaken[(int)(UnityEngine.Mathf.Round((piece.transform.position.x + 9.28f) / 0.32f) + UnityEngine.Mathf.Round((piece.transform.position.y + 4.48f) / 0.32f) * 59)] = false;
 				}
 			}
 		}

@@ -20,15 +20,15 @@ public class PressEnterToSearch : MonoBehaviour
 
     public virtual void Search()
     {
-        string usname;
+        string searchtext;
 
         print("searching");
         list.sorttype = "search";
-        usname = ((DynamicText)GetComponent(typeof(DynamicText))).GetText();
-        list.extras = usname;
+        searchtext = ((DynamicText)GetComponent(typeof(DynamicText))).GetText();
+        list.extras = searchtext;
         list.offset = 0;
         StartCoroutine(list.RequestList());
-        ((TextMeshPro)((PlayerLevelsTitle)FindObjectOfType(typeof(PlayerLevelsTitle))).GetComponent(typeof(TextMeshPro))).text = "Searching for \"" + usname + "\"";
+        ((TextMeshPro)((PlayerLevelsTitle)FindObjectOfType(typeof(PlayerLevelsTitle))).GetComponent(typeof(TextMeshPro))).text = "Searching for \"" + searchtext + "\"";
     }
 
     public virtual void Main()

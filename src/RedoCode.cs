@@ -49,47 +49,47 @@ public class RedoCode : MonoBehaviour
             //pop off the top action and it's reference then parse the data
             var action = (string)actions.Pop();
             var reference = (string)references.Pop();
-            var seperater = action.Split("|"[0]);
-            if (seperater[0] == "MovePiece")
+            var separated = action.Split("|"[0]);
+            if (separated[0] == "MovePiece")
             {
-                var x = float.Parse(seperater[1]);
-                var y = float.Parse(seperater[2]);
+                var x = float.Parse(separated[1]);
+                var y = float.Parse(separated[2]);
                 MovePiece(GameObject.Find(reference), x, y);
                 //add an opposite action to the undo stack
                 undo.actions.Push("MovePiece|" + (-x) + "|" + (-y));
                 //push the same reference on 
                 undo.references.Push(reference);
             }
-            if (seperater[0] == "AddPiece")
+            if (separated[0] == "AddPiece")
             {
-                AddPiece(reference, int.Parse(seperater[1]), float.Parse(seperater[2]), float.Parse(seperater[3]));
+                AddPiece(reference, int.Parse(separated[1]), float.Parse(separated[2]), float.Parse(separated[3]));
                 //add an opposite action to the undo stack
                 undo.actions.Push("RemovePiece|");
                 //push the same reference on
                 undo.references.Push(reference);
             }
-            if (seperater[0] == "AddMovingPiece")
+            if (separated[0] == "AddMovingPiece")
             {
-                AddMovingPiece(reference, int.Parse(seperater[1]), float.Parse(seperater[2]), float.Parse(seperater[3]), float.Parse(seperater[4]), float.Parse(seperater[5]));
+                AddMovingPiece(reference, int.Parse(separated[1]), float.Parse(separated[2]), float.Parse(separated[3]), float.Parse(separated[4]), float.Parse(separated[5]));
                 //add an opposite action to the undo stack
                 undo.actions.Push("RemovePiece|");
                 //push the same reference on
                 undo.references.Push(reference);
             }
-            if (seperater[0] == "AddSignpostPiece")
+            if (separated[0] == "AddSignpostPiece")
             {
-                AddSignpostPiece(reference, float.Parse(seperater[1]), float.Parse(seperater[2]), seperater[3]);
+                AddSignpostPiece(reference, float.Parse(separated[1]), float.Parse(separated[2]), separated[3]);
                 //add an opposite action to the undo stack
                 undo.actions.Push("RemovePiece|");
                 //push the same reference on
                 undo.references.Push(reference);
             }
-            if (seperater[0] == "RemovePiece")
+            if (separated[0] == "RemovePiece")
             {
-                var x = GameObject.Find(reference);
+                var piece = GameObject.Find(reference);
                 //before removing, add an opposite action to the undo stack
-                AddPieceToUndoList(x.GetComponent<BlockCode>().type,x);
-                RemovePiece(x);
+                AddPieceToUndoList(piece.GetComponent<BlockCode>().type,piece);
+                RemovePiece(piece);
             }
         }
     }

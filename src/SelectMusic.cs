@@ -19,9 +19,9 @@ public class SelectMusic : MonoBehaviour {
 			GetComponent<SpriteRenderer>().color = tempColor;
 		}
 		else {
-			var tempColor1 = GetComponent<SpriteRenderer>().color;
-			tempColor1.a = 1;
-			GetComponent<SpriteRenderer>().color = tempColor1;
+			var tempColor = GetComponent<SpriteRenderer>().color;
+			tempColor.a = 1;
+			GetComponent<SpriteRenderer>().color = tempColor;
 		}
 	}
 

@@ -96,9 +96,9 @@ public class SpikeEnemyCode : MonoBehaviour
 				if (coll.gameObject.transform.position.y < transform.position.y - 0.16f) {
 					Kill();
 
-					Rigidbody2D rbody2 = (Rigidbody2D)coll.gameObject.GetComponent(typeof(Rigidbody2D));
-					if (rbody2.velocity.y > -10) {
-						rbody2.velocity = new Vector2 (rbody2.velocity.x, -10);
+					Rigidbody2D rbody = (Rigidbody2D)coll.gameObject.GetComponent(typeof(Rigidbody2D));
+					if (rbody.velocity.y > -10) {
+						rbody.velocity = new Vector2 (rbody.velocity.x, -10);
 					}
 				} else {
 					Globals.reset = true;
