@@ -135,14 +135,14 @@ public class BlockCode : MonoBehaviour
             }
             else
             {
-                if ((type == 18 || type == 20 || type == 27 || type == 37) && !original && !planted)
+                if ((type == (int)BlockType.FallingBlock || type == (int)BlockType.SideMoveBlock || type == (int)BlockType.BallMoveBlock || type == (int)BlockType.MaceSaw) && !original && !planted)
                 {
                     if (!dragging && transform.position.y >= -4.48f) Globals.typeselected = -1;
                     if (Input.GetMouseButtonDown(0) && Globals.touchscreen==false || Input.GetMouseButtonUp(0)) planted = true;
                 }
                 else
                 {
-                    if (!planted && type == 24) Globals.typeselected = -1;
+                    if (!planted && type == (int)BlockType.Messageblock) Globals.typeselected = -1;
                     planted = true;
                 }
             }
@@ -176,7 +176,7 @@ public class BlockCode : MonoBehaviour
                     foreach (Collider2D child in componenttodisable) child.enabled = false;
                 }
             }
-            stillblock = type != 18 && type != 20 && type != 27 && type != 37;
+            stillblock = type != (int)BlockType.FallingBlock && type != (int)BlockType.SideMoveBlock && type != (int)BlockType.BallMoveBlock && type != (int)BlockType.MaceSaw;
 
             if (guide) {
                 bool insidegrid = transform.position.y >= -4.5f && transform.position.y <= 5.12f && transform.position.x >= -9.28f && transform.position.x <= 9.28f && Globals.touchscreen == false;
@@ -231,7 +231,7 @@ public class BlockCode : MonoBehaviour
                                         ((AudioSource)GameObject.Find("PlaceObjectSFX").GetComponent(typeof(AudioSource))).Play();
                                         clone = (BlockCode)Instantiate(gameObject).GetComponent(typeof(BlockCode));
                                         print(type);
-                                        if (type == 24) {
+                                        if (type == (int)BlockType.Messageblock) {
                                             turnbackshutmessages = 2;
                                             Globals.shutmessages = true;
                                             messagetoclose = (SignpostCode)clone.transform.GetChild(0).GetChild(24).gameObject.GetComponent(typeof(SignpostCode));
@@ -359,16 +359,16 @@ public class BlockCode : MonoBehaviour
                             float a = (transform.position.x + 9.28f) / 0.32f;
                             float b = (transform.position.y + 4.48f) / 0.32f;
                             float cc = Mathf.Round(a + b * 59);
-                            if (type == 18 || type == 20 || type == 27)
+                            if (type == (int)BlockType.FallingBlock || type == (int)BlockType.SideMoveBlock || type == (int)BlockType.BallMoveBlock)
                             {
                                 MovingBlockCode piece = (MovingBlockCode)transform.GetChild(0).GetChild(type).gameObject.GetComponent(typeof(MovingBlockCode));
                                 Globals.extra = Globals.extra + type + "}" + Mathf.Round(piece.startpos.x / 0.32f) + "}" + Mathf.Round(piece.startpos.y / 0.32f) + "}" + Mathf.Round(piece.endpos.x / 0.32f) + "}" + Mathf.Round(piece.endpos.y / 0.32f) + "{";
                             }
-                            else if (type == 24)
+                            else if (type == (int)BlockType.Messageblock)
                             {
                                 SignpostCode piece = (SignpostCode)transform.GetChild(0).GetChild(type).gameObject.GetComponent(typeof(SignpostCode));
                                 Globals.extra = Globals.extra + type + "}" + Mathf.Round(transform.position.x / 0.32f) + "}" + Mathf.Round(transform.position.y / 0.32f) + "}" + piece.message + "{";
-                            } else if (type == 37)
+                            } else if (type == (int)BlockType.MaceSaw)
                             {
                                 MaceCode piece = (MaceCode)transform.GetChild(0).GetChild(type).gameObject.GetComponent(typeof(MaceCode));
                                 Globals.extra = Globals.extra + type + "}" + Mathf.Round(transform.position.x / 0.32f) + "}" + Mathf.Round(transform.position.y / 0.32f) + "}" + Mathf.Round(piece.endpos.x / 0.32f) + "}" + Mathf.Round(piece.endpos.y / 0.32f) + "{" ;
@@ -396,7 +396,7 @@ public class BlockCode : MonoBehaviour
             print("DELETING");
             Destroy(gameObject);
         }
-        if (type == 24)
+        if (type == (int)BlockType.Messageblock)
         {
             if (Application.loadedLevelName == "PlayerPackLevelSelect") sc = (SignpostCode)transform.GetComponentInChildren(typeof(SignpostCode));
             else sc = transform.GetChild(0).GetChild(24).GetComponent<SignpostCode>();
@@ -420,7 +420,7 @@ public class BlockCode : MonoBehaviour
 	((DialogOpen)GameObject.Find("DialogOpener").GetComponent(typeof(DialogOpen))).GenericOpen(message);}
     public virtual bool AbnormalBlock()
     {
-        return (type == 18 || type == 20 || type == 27 || type == 24 || type == 37);
+        return (type == (int)BlockType.FallingBlock || type == (int)BlockType.SideMoveBlock || type == (int)BlockType.BallMoveBlock || type == (int)BlockType.Messageblock || type == (int)BlockType.MaceSaw);
     }
     public virtual void OnMouseDown()
     {
@@ -442,7 +442,7 @@ public class BlockCode : MonoBehaviour
                 }
             }
 
-            if (type == 24)
+            if (type == (int)BlockType.Messageblock)
             {
                 SignpostCode child = transform.GetChild(0).GetChild(24).GetComponent<SignpostCode>();
                 if (child.showing) child.HideText();
@@ -456,17 +456,17 @@ public class BlockCode : MonoBehaviour
     }
     public virtual void AddPieceToUndoList()
     {
-        if (type == 18 || type == 20 || type == 27)
+        if (type == (int)BlockType.FallingBlock || type == (int)BlockType.SideMoveBlock || type == (int)BlockType.BallMoveBlock)
         {
             MovingBlockCode piece = (MovingBlockCode)transform.GetComponentsInChildren(typeof(MovingBlockCode))[0];
             undo.actions.Push("AddMovingPiece|" + type + "|" + transform.position.x + "|" + transform.position.y + "|" + piece.endpos.x + "|" + piece.endpos.y);
         }
-        else if (type == 37)
+        else if (type == (int)BlockType.MaceSaw)
         {
             MaceCode piece = (MaceCode)transform.GetComponentsInChildren(typeof(MaceCode))[0];
             undo.actions.Push("AddMovingPiece|" + type + "|" + transform.position.x + "|" + transform.position.y + "|" + piece.endpos.x + "|" + piece.endpos.y);
         }
-        else if (type == 24)
+        else if (type == (int)BlockType.Messageblock)
         {
             SignpostCode piece = (SignpostCode)transform.GetComponentsInChildren(typeof(SignpostCode))[0];
             undo.actions.Push("AddSignpostPiece|" + transform.position.x + "|" + transform.position.y + "|" + piece.message);

@@ -40,7 +40,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
         {
             GameObject baseBlock = Instantiate(block);
             baseBlock.SetActive(false);
-            for (int i = 0; i < 300; i++)
+            for (int i = 0; i < buildingblocks.Length; i++)
             {
                 buildingblocks[i] = Instantiate(baseBlock);
                 buildingblocks[i].name = "block" + i; // make it easier to find
@@ -422,7 +422,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
         print("EXTENDING BLOCK ARRAY");
         // create new array with different length
         GameObject[] bb = new GameObject[buildingblocks.Length + l];
-        for (int i = 0; i < 300; i++)
+        for (int i = 0; i < buildingblocks.Length; i++)
         {
             bb[i] = buildingblocks[i];
         }
@@ -485,7 +485,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
         addBlock.transform.position = startpos * 0.32f;
         addBlock.transform.GetChild(0).GetChild(bc.type).gameObject.SetActive(true);
 
-        if (blocktype != 37) // not the spinning mace
+        if (blocktype != (int)BlockType.MaceSaw) // not the spinning mace
         {
             MovingBlockCode mBC = (MovingBlockCode)addBlock.transform.GetChild(0).GetChild(bc.type).gameObject.GetComponent(typeof(MovingBlockCode));
 
@@ -525,7 +525,7 @@ public partial class ClickToChangeLevel : MonoBehaviour
 
         bc.editorblock = true;
         bc.planted = true;
-        bc.type = 24;
+        bc.type = (int)BlockType.Messageblock;
 
         addBlock.transform.position = startpos * 0.32f;
         addBlock.transform.GetChild(0).GetChild(bc.type).gameObject.SetActive(true);

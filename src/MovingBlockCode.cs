@@ -200,7 +200,7 @@ public class MovingBlockCode : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 scale = this.line.transform.localScale;
 		scale.x = distance;
 		this.line.transform.localScale = scale;
-		float angle = -UnityEngine.Mathf.Atan2(-pos.y + this.transform.position.y, pos.x - this.transform.position.x) / 3.1415927f * 180 + 180;
+		float angle = -UnityEngine.Mathf.Atan2(-pos.y + this.transform.position.y, pos.x - this.transform.position.x) / UnityEngine.Mathf.PI * 180 + 180;
 		UnityEngine.Vector3 localangle = this.line.transform.eulerAngles;
 		localangle.z = angle;
 		this.line.transform.eulerAngles = localangle;

@@ -95,21 +95,21 @@ public class MultiDeleteCode : UnityEngine.MonoBehaviour
 	
 	public virtual void AddPieceToUndoList(int type, UnityEngine.GameObject piece)
 	{
-		if (type == 18 || type == 20 || type == 27)
+		if (type == (int)BlockType.FallingBlock || type == (int)BlockType.SideMoveBlock || type == (int)BlockType.BallMoveBlock)
 		{
 			MovingBlockCode mbc = (MovingBlockCode)piece.GetComponentsInChildren(typeof(MovingBlockCode))[0];
 			this.undo.actions.Push("AddMovingPiece|" + type + "|" + piece.transform.position.x + "|" + piece.transform.position.y + "|" + mbc.endpos.x + "|" + mbc.endpos.y);
 		}
 		else
 		{
-			if (type == 37)
+			if (type == (int)BlockType.MaceSaw)
 			{
 				MaceCode mc = (MaceCode)piece.GetComponentsInChildren(typeof(MaceCode))[0];
 				this.undo.actions.Push("AddMovingPiece|" + type + "|" + piece.transform.position.x + "|" + piece.transform.position.y + "|" + mc.endpos.x + "|" + mc.endpos.y);
 			}
 			else
 			{
-				if (type == 24)
+				if (type == (int)BlockType.Messageblock)
 				{
 					SignpostCode sc = (SignpostCode)piece.GetComponentsInChildren(typeof(SignpostCode))[0];
 					this.undo.actions.Push("AddSignpostPiece|" + piece.transform.position.x + "|" + piece.transform.position.y + "|" + sc.message);

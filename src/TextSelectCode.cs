@@ -23,7 +23,7 @@ public class TextSelectCode : MonoBehaviour
 		if (Globals.testing) et.listen = false;
 		
 		if (et.listen) {
-			float opacity = 0.400000006f + 0.200000003f * Mathf.Sin(i);
+			float opacity = 0.4f + 0.2f * Mathf.Sin(i);
 			i += 0.1f;
 			
 			Color tempColor = sr.color;

@@ -99,13 +99,13 @@ public class UndoCode : MonoBehaviour
 	
 	public virtual void AddPieceToRedoList(int type, GameObject obj)
 	{
-		if (type == 18 || type == 20 || type == 27) {
+		if (type == (int)BlockType.FallingBlock || type == (int)BlockType.SideMoveBlock || type == (int)BlockType.BallMoveBlock) {
 			MovingBlockCode mbc = ((MovingBlockCode)(obj.GetComponentsInChildren(typeof(MovingBlockCode))[0]));
 			redo.actions.Push("AddMovingPiece|" + type + "|" + obj.transform.position.x + "|" + obj.transform.position.y + "|" + mbc.endpos.x + "|" + mbc.endpos.y);
-		} else if (type == 37) {
+		} else if (type == (int)BlockType.MaceSaw) {
 			MaceCode mc = ((MaceCode)(obj.GetComponentsInChildren(typeof(MaceCode))[0]));
 			redo.actions.Push("AddMovingPiece|" + type + "|" + obj.transform.position.x + "|" + obj.transform.position.y + "|" + mc.endpos.x + "|" + mc.endpos.y);
-		} else if (type == 24) {
+		} else if (type == (int)BlockType.Messageblock) {
 			SignpostCode sc = ((SignpostCode)(obj.GetComponentsInChildren(typeof(SignpostCode))[0]));
 			redo.actions.Push("AddSignpostPiece|" + obj.transform.position.x + "|" + obj.transform.position.y + "|" + sc.message);
 		} else redo.actions.Push("AddPiece|" + type + "|" + obj.transform.position.x + "|" + obj.transform.position.y);
@@ -142,7 +142,7 @@ public class UndoCode : MonoBehaviour
 	{
 		if (reference) {
 			int type = ((BlockCode)(reference.GetComponent(typeof(BlockCode)))).type;
-			if (type != 18 && type != 20 && type != 24 && type != 27 && type != 37) UpdateSpaceTaken(false, new Vector2(reference.transform.position.x, reference.transform.position.y));
+			if (type != (int)BlockType.FallingBlock && type != (int)BlockType.SideMoveBlock && type != (int)BlockType.Messageblock && type != (int)BlockType.BallMoveBlock && type != (int)BlockType.MaceSaw) UpdateSpaceTaken(false, new Vector2(reference.transform.position.x, reference.transform.position.y));
 			Destroy(reference);
 		}
 	}
@@ -195,7 +195,7 @@ public class UndoCode : MonoBehaviour
 		
 		obj.transform.GetChild(0).GetChild(bc.type).gameObject.SetActive(true);
 		
-		if (blocktype != 37) {
+		if (blocktype != (int)BlockType.MaceSaw) {
 			
 			MovingBlockCode mbc = ((MovingBlockCode)(obj.transform.GetChild(0).GetChild(bc.type).gameObject.GetComponent(typeof(MovingBlockCode))));
 			
@@ -235,7 +235,7 @@ public class UndoCode : MonoBehaviour
 		bc.gridlines.SetActive(false);
 		bc.editorblock = true;
 		bc.planted = true;
-		bc.type = 24;
+		bc.type = (int)BlockType.Messageblock;
 		
 		obj.transform.position = startpos;
 		
