@@ -72,10 +72,14 @@ public class LevelServer : IDisposable
                 form[WebUtility.UrlDecode(p[0])] = p.Length > 1 ? WebUtility.UrlDecode(p[1]) : "";
             string answer = Answer(c.Request.Url.AbsolutePath, form);
             Log?.Invoke(c.Request.HttpMethod + " " + c.Request.Url.AbsolutePath + " " + body + " -> " + (answer ?? "404"));
-            c.Response.StatusCode = answer == null ? 404 : 200;
             byte[] bytes = Encoding.UTF8.GetBytes(answer ?? "not found");
-            c.Response.ContentType = "text/plain; charset=utf-8";
-            try { c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close(); } catch (Exception) { }
+            try // the listener may be closed (Dispose) while a request is answered
+            {
+                c.Response.StatusCode = answer == null ? 404 : 200;
+                c.Response.ContentType = "text/plain; charset=utf-8";
+                c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close();
+            }
+            catch (Exception) { }
         }
     }
 
